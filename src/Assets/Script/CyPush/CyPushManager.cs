@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class CyPushManager : SingletonMonoBehaviour<CyPushManager> {
+
+	public CyPush CyPushController { get; private set;}
+
+	public void Awake()
+	{
+		if (this != SingletonMonoBehaviour<CyPushManager>.Instance)
+		{
+			Destroy(this.gameObject);
+			return;
+		}
+		
+		DontDestroyOnLoad(this.gameObject);
+		CyPushController = GetComponent<CyPush>();
+		CyPushController.CancelAllLocalNotification ();
+
+	}
+
+	/// <summary>
+	/// Handles the application focus event.
+	/// </summary>
+	/// <param name="focus">If set to <c>true</c> focus.</param>
+	void OnApplicationFocus(bool focus){
+		if (focus) {
+			CyPushController.CancelAllLocalNotification();
+		} else {
+			NotifyHeartFull();
+		}
+	}
+	
+	public void NotifyHeartFull() {
+		if (!SingletonMonoBehaviour<GameManager>.Instance.IsHeartFull ()) {
+			CyPushController.ScheduleLocalNotification (Constant.NOTIFICATION_MESSAGE, DataManager.GetHartTime (), "heart_is_full", 1);
+		}
+	}
+}

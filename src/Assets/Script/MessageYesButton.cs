@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MessageYesButton : ButtonBase
+{
+    public override void OnClick()
+    {
+        base.OnClick();
+        SoundManager.RunButtonSE(  );
+
+        MessageYesNoManager.Instance.OnYesButtonClicked();
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ScrollArrowLeftButton : ButtonBase
+{
+    public override void OnClick()
+    {
+        base.OnClick();
+		SoundManager.RunButtonSE ();
+        ScrollController.Instance.OnLeftButton();
+    }
+}

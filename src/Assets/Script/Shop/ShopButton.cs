@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ShopButton : ButtonBase {
+	public override void OnClick ()
+	{
+		base.OnClick ();
+		SoundManager.RunButtonSE ();
+		BagManagerBase<ShopManager>.Instance.SetPanelVisable (true);
+	}
+}

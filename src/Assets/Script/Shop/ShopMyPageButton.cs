@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ShopMyPageButton : ButtonBase {
+	public override void OnClick ()
+	{
+		base.OnClick ();
+		SoundManager.RunButtonSE ();
+		BagManagerBase<ShopManager>.Instance.SetPanelVisable (false);
+	}
+}

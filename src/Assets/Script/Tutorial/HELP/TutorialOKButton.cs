@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TutorialOKButton : ButtonBase {
+	public override void OnClick ()
+	{
+		base.OnClick ();
+		SoundManager.RunButtonSE ();
+		SingletonMonoBehaviour<HelpManager>.Instance.SetPanelVisable (false);
+		SingletonMonoBehaviour<MyPageManager>.Instance.RunAct ();
+	}
+}

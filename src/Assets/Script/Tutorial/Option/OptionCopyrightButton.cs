@@ -1,0 +1,11 @@
+using UnityEngine;
+using Garvevik;
+
+public class OptionCopyrightButton : ButtonBase {
+	public override void OnClick ()
+	{
+		base.OnClick ();
+		SoundManager.RunButtonSE ();
+		SingletonMonoBehaviour<GameManager>.Instance.OpenURLWithDelay(URLManager.GetCopyRightURL(), 0.5f);
+	}
+}

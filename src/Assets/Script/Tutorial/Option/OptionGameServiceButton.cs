@@ -1,0 +1,22 @@
+using UnityEngine;
+using Garvevik;
+
+public class OptionGameServiceButton : ButtonBase {
+	
+	public override void OnClick ()
+	{
+		base.OnClick ();
+		SoundManager.RunButtonSE ();
+
+		SingletonMonoBehaviour<SocialManager>
+		.Instance.
+			Login (delegate(bool flg) {
+				if (flg) {
+					SingletonMonoBehaviour<OptionPageManager>.Instance.SetLayout ();
+					SingletonMonoBehaviour<MissionManager>.Instance.SendAllMissions ();
+				}
+				
+			});
+		return; 
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class OptionInquiryButton : ButtonBase {
+	public override void OnClick ()
+	{
+		base.OnClick ();
+		SoundManager.RunButtonSE ();
+		SingletonMonoBehaviour<InquiryManager>.Instance.ShowInquiryView (true);
+	}
+}

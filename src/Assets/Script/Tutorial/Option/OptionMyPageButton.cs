@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class OptionMyPageButton : ButtonBase {
+	public override void OnClick ()
+	{
+		base.OnClick ();
+		SoundManager.RunButtonSE ();
+		SingletonMonoBehaviour<OptionPageManager>.Instance.SetPanelVisable (false);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class OptionPolicyButton : ButtonBase {
+	public override void OnClick ()
+	{
+		base.OnClick ();
+		SoundManager.RunButtonSE ();
+		SingletonMonoBehaviour<GameManager>.Instance.OpenURLWithDelay(URLManager.GetKiyakuURL(), 0.5f);
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PauseBGMButton : ButtonBase
+{
+	public override void OnClick ()
+	{
+		base.OnClick ();
+
+		SoundManager.RunButtonSE (true);
+
+		SoundManager.SetBGMOn (!SoundManager.GetBGMOn ());
+
+		SingletonMonoBehaviour<PauseSoundManager>.Instance.ResetButtonImages ();
+
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PauseResumeButton : ButtonBase
+{
+	public override void OnClick ()
+	{
+		base.OnClick ();
+
+		SoundManager.RunButtonSE (true);
+
+		SingletonMonoBehaviour<PauseManager>.Instance.Resume();
+	}
+}

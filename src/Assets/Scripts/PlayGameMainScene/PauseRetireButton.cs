@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class PauseRetireButton : ButtonBase
+{
+	
+	public override void OnClick ()
+	{
+		base.OnClick ();
+
+		SoundManager.RunButtonSE (false);
+
+		SingletonMonoBehaviour<PauseManager>.Instance.Retire();
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PauseSoundBackButton : ButtonBase
+{
+	public override void OnClick ()
+	{
+		base.OnClick ();
+		SoundManager.RunButtonSE (false);
+		SingletonMonoBehaviour<PauseSoundManager>.Instance.ShowPauseSoundView (false);
+	}
+}

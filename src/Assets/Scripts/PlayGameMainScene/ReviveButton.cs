@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ReviveButton : ButtonBase
+{
+
+	public override void OnClick ()
+	{
+		base.OnClick ();
+		SoundManager.RunButtonSE (true);
+		SingletonMonoBehaviour<StartOptionManager>.Instance.OnClickReviveButton ();
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TapInput : ButtonBase
+{
+	public override void OnClick()
+	{
+		base.OnClick();
+			SingletonMonoBehaviour<PlaySceneManager>.Instance.OnTap();
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
+{
+	protected static T instance;
+	public static T Instance {
+		get {
+			if (instance == null) {
+				instance = (T)FindObjectOfType (typeof(T));
+				if (instance == null) {
+					Debug.LogError (typeof(T) + " error");
+				}
+			}
+			return instance;
+		}
+	}
+}
