@@ -57,7 +57,7 @@ public class DataManager : SaveDataManager
 	//ユーザーのコインを取得
 	public static long GetUserCoin ()
 	{
-		return SaveDataManager.GetInt (Constant.KEY_USER_COIN , Constant.USER_USER_COIN_START);
+		return SaveDataManager.GetLong (Constant.KEY_USER_COIN , Constant.USER_USER_COIN_START);
 	}
 	
 	//設定した物資の数を取得する

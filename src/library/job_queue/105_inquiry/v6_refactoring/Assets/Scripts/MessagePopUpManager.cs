@@ -26,6 +26,7 @@ public class MessagePopUpManager : SingletonMonoBehaviour<MessagePopUpManager>
 	{
 		Mask.SetActive(true);
 		Panel.SetActive(true);
+		Text.text = text;
 		onClickYes = onYes;
 		onClickNo = onNo;
 		SoundManager.Instance.runSe(SoundManager.SE_ID.se_result_window_open);

@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	// 起動と同じくGameのシーンを読み込み、コマンドで操作する。保存先はテストごとの一時フォルダ
+	public static class Host
+	{
+		public static string DataPath { get; private set; }
+
+		public static void Boot(string scene, bool newData = true)
+		{
+			if (newData || DataPath == null) {
+				DataPath = Path.Combine(Path.GetTempPath(), "otome-test-" + Guid.NewGuid().ToString("N"));
+			}
+			Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
+			Engine.Reset();
+			Engine.Echo = false;
+			UnityEngine.Random.InitState(1);
+			Game.Scenes.Register();
+			Engine.Start(scene);
+			Engine.Step();
+		}
+
+		public static void Do(params string[] commands)
+		{
+			foreach (string c in commands) Game.Commands.Execute(c);
+		}
+
+		public static string Screen() { return Engine.Show(); }
+
+		public static bool Printed(string text) { return Engine.Lines.Any(l => l.Contains(text)); }
+
+		public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+	}
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// プレイシーンの状態
+/// </summary>
+public enum GameState
+{
+	PLAYGAME_INIT,
+	PLAYGAME_INIT_PLAYER,
+	PLAYGAME_STARTPOP,
+	PLAYGAME_MAIN,
+	PLAYGAME_GAMEOVER,
+	PLAYGAME_NEXTSCENE,
+	PLAYGAME_END,
+}

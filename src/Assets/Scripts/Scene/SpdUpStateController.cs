@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class SpdUpStateController : CustomStateMachineBehaviour
+{
+	AnimationName lastCalledAnimation = AnimationName.none;
+
+	private enum LayerNameEnum
+	{
+		effect = 0,
+	}
+
+	public enum AnimationName
+	{
+		none,
+		spdup,
+	}
+
+	/**
+	 * アニメーションを実行する.
+	 */
+	public void Execute (AnimationName animation)
+	{
+		CurrentAnimator.Rebind ();
+		CurrentAnimator.Play (animation.ToString ("G"), (int)LayerNameEnum.effect);
+		lastCalledAnimation = animation;
+	}
+
+	public AnimationName LastCalledAnimation() {
+		return lastCalledAnimation;
+	}
+}
