@@ -8,7 +8,7 @@ namespace Game
 		public static void Main(string[] args)
 		{
 			Console.OutputEncoding = System.Text.Encoding.UTF8;
-			Console.WriteLine("Commands: wait S | click NAME | tap [X Y] | key Escape | focus on|off | pause on|off | show | quit");
+			Console.WriteLine("Commands: wait S | click NAME [N] | tap [X Y] | key Escape | focus on|off | pause on|off | show | quit");
 			Scenes.Register();
 			Engine.Start("SplashScene");
 			string line;
@@ -32,7 +32,7 @@ namespace Game
 				Engine.Run(w.Length > 1 ? float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
 				break;
 			case "click":
-				if (w.Length > 1) Engine.Click(w[1]);
+				if (w.Length > 1) Engine.Click(w[1], w.Length > 2 ? int.Parse(w[2]) : 1);
 				break;
 			case "tap":
 				if (w.Length > 2) Engine.Tap(float.Parse(w[1]), float.Parse(w[2]));

@@ -94,11 +94,6 @@ namespace Game
 			Button<InquiryNoButton>("InquiryNoButton", panel.transform);
 		}
 
-		static void MyPage()
-		{
-			Kept();
-		}
-
 		static void Play()
 		{
 			Kept();

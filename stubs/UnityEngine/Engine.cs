@@ -461,10 +461,11 @@ namespace UnityEngine
 		#endregion
 
 		#region 入力(起動側のコマンド)
-		public static bool Click(string name)
+		// 同じ名前が並ぶとき(リストの項目)は index 番目(1から)
+		public static bool Click(string name, int index = 1)
 		{
 			foreach (Button button in Components<Button>()) {
-				if (button.name != name || button.destroyed) continue;
+				if (button.name != name || button.destroyed || --index > 0) continue;
 				PointerDown(button.gameObject);
 				button.onClick.Invoke();
 				Step();
@@ -522,6 +523,7 @@ namespace UnityEngine
 					else if (c is Image image && image.enabled) sb.AppendLine("image " + go.name + ": " + (image.sprite == null ? "(none)" : image.sprite.name));
 					else if (c is SpriteRenderer sr) sb.AppendLine("sprite " + go.name + ": " + (sr.sprite == null ? "(none)" : sr.sprite.name) + " alpha " + sr.color.a.ToString("0.00"));
 					else if (c is Button) sb.AppendLine("button " + go.name);
+					else if (c is Animator a && a.CurrentState != null && a.CurrentState != a.defaultState) sb.AppendLine("anim " + go.name + ": " + a.CurrentState);
 				}
 			}
 			string bgm = "none";

@@ -29,6 +29,7 @@ public class MessageYesNoManager : SingletonMonoBehaviour<MessageYesNoManager>
         if (open)
         {
             isYesClicked = false;
+            Text.text = msg;
             Mask.SetActive(true);
             Panel.SetActive(true);
             inquiryStateController.Execute(InquiryStateContoller.AnimationName.open);

@@ -25,7 +25,6 @@ public class MyPagePanelStateContoller: CustomStateMachineBehaviour
     public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         base.OnStateExit(animator, stateInfo, layerIndex);
-        Player.Instance.OnAnimatorStateExit(animator, stateInfo, layerIndex);
     }
 
     public void Execute(AnimationName animation)
