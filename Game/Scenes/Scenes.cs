@@ -17,7 +17,7 @@ namespace Game
 		}
 
 		// シーンをまたいで残るマネージャー。どのシーンにも置き、2つ目以降は自身のAwakeで消える
-		static void Kept()
+		static GameObject Kept()
 		{
 			Obj<GameManager>("GameManager");
 
@@ -49,7 +49,7 @@ namespace Game
 			Obj<SocialManager>("SocialManager");
 			Obj<MissionManager>("MissionManager");
 			Obj<GarvevikSystem>("GarvevikSystem");
-			Camera();
+			return Camera();
 		}
 
 		static void Splash()
@@ -94,14 +94,16 @@ namespace Game
 			Button<InquiryNoButton>("InquiryNoButton", panel.transform);
 		}
 
-		static void Play()
-		{
-			Kept();
-		}
-
 		static void Result()
 		{
 			Kept();
+			var result = Obj<ResultSceneManager>("ResultSceneManager");
+			Image("ResultBackground", result.transform, "result_background");
+			result.Text_Score = Text("ResultScore", result.transform);
+			result.Text_Coin = Text("ResultCoin", result.transform);
+			result.Text_Distance = Text("ResultDistance", result.transform);
+			Button<ResultTwitterButton>("ResultTwitterButton", null);
+			Button<ResultMyPageButton>("ResultMyPageButton", null);
 		}
 	}
 }

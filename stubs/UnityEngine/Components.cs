@@ -33,9 +33,12 @@ namespace UnityEngine
 		[NonSerialized] string pending;
 		[NonSerialized] int pendingLayer;
 		[NonSerialized] float stateTime;
-		[NonSerialized] bool ended = true;
+		[NonSerialized] bool ended;
 
 		public string CurrentState { get { return state; } }
+
+		// 再生中(終わっていない)のステート
+		internal bool Playing { get { return state != null && state != defaultState && !ended; } }
 
 		public void AddBehaviour(StateMachineBehaviour behaviour) { behaviours.Add(behaviour); }
 
