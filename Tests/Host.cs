@@ -13,7 +13,8 @@ namespace Tests
 	{
 		public static string DataPath { get; private set; }
 
-		public static void Boot(string scene, bool newData = true)
+		// ready: シーンのAwakeのあと、最初のフレームの前に(保存データの用意など)
+		public static void Boot(string scene, bool newData = true, Action ready = null)
 		{
 			if (newData || DataPath == null) {
 				DataPath = Path.Combine(Path.GetTempPath(), "otome-test-" + Guid.NewGuid().ToString("N"));
@@ -24,6 +25,7 @@ namespace Tests
 			UnityEngine.Random.InitState(1);
 			Game.Scenes.Register();
 			Engine.Start(scene);
+			if (ready != null) ready();
 			Engine.Step();
 		}
 

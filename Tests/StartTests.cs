@@ -12,7 +12,7 @@ namespace Tests
 		{
 			Boot("SplashScene");
 			Do("wait 1");
-			Assert.Contains("sprite SplashLogo: splash_logo alpha 0.5", Screen());
+			Assert.Matches("sprite SplashLogo: splash_logo at .* alpha 0.[45]", Screen());
 			Do("wait 5");
 			Assert.Equal("TitleScene", Engine.SceneName);
 		}

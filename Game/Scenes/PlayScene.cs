@@ -44,7 +44,7 @@ namespace Game
 			shadow.gameObject.AddComponent<SpriteRenderer>().sprite = Sprite("shadow");
 			var die = Obj<DieSETirggerObject>("DieSETirggerObject", stage);
 			die.transform.localPosition = new Vector3(0f, -4f, 0f);
-			Box(die.gameObject, 60f, 1f, false).offset = Vector2.zero;
+			Box(die.gameObject, 60f, 1f, true).offset = Vector2.zero;
 
 			var enemies = Obj<EnemyManager>("EnemyManager");
 			enemies.EmitPos = enemies.transform;
