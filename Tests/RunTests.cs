@@ -53,6 +53,10 @@ namespace Tests
 			Assert.True(Runner.Speed > 0f);
 			Assert.Contains(RoadManager.Instance.OnMapRoads, r => r.MapId == 1);
 			Assert.Contains("sprite BG: bg1_1", Screen());
+			Runner.RunDist = 480.0;
+			MapManager.Instance.addMapData(2);
+			Assert.Contains("sprite Body: board_5", Screen());
+			Assert.Equal(new[] { 2, 1, 1 }, new[] { DisBoardManager.DisBoardType.Zero, DisBoardManager.DisBoardType.Five, DisBoardManager.DisBoardType.Meter }.Select(t => DisBoardManager.Instance.Curretns[t].Count));
 			Runner.RunDist = 2000.0;
 			Do("wait 0.1");
 			Assert.True(Printed("♪ se_run_bg_change"));
