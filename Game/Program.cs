@@ -29,13 +29,17 @@ namespace Game
 			case "quit":
 				return false;
 			case "wait":
-				Engine.Run(w.Length > 1 ? float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
+				float seconds;
+				if (w.Length > 1 && float.TryParse(w[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds)) Engine.Run(seconds);
+				else Engine.Write("Usage: wait S");
 				break;
 			case "click":
-				if (w.Length > 1) Engine.Click(w[1], w.Length > 2 ? int.Parse(w[2]) : 1);
+				int n;
+				if (w.Length > 1) Engine.Click(w[1], w.Length > 2 && int.TryParse(w[2], out n) ? n : 1);
 				break;
 			case "tap":
-				if (w.Length > 2) Engine.Tap(float.Parse(w[1]), float.Parse(w[2]));
+				float x, y;
+				if (w.Length > 2 && float.TryParse(w[1], out x) && float.TryParse(w[2], out y)) Engine.Tap(x, y);
 				else Engine.Tap(Screen.width / 2f, Screen.height / 2f);
 				break;
 			case "key":

@@ -17,6 +17,7 @@ namespace Tests
 		public static void Boot(string scene, bool newData = true, Action ready = null)
 		{
 			if (newData || DataPath == null) {
+				if (DataPath != null && Directory.Exists(DataPath)) Directory.Delete(DataPath, true);
 				DataPath = Path.Combine(Path.GetTempPath(), "otome-test-" + Guid.NewGuid().ToString("N"));
 			}
 			Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);

@@ -421,7 +421,7 @@ namespace UnityEngine
 		{
 			for (Type t = source.GetType(); t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 					bool ok;
 					object v = CopyValue(f.GetValue(source), map, out ok);
