@@ -61,20 +61,9 @@ namespace Game
 
 		static void BagAndShop()
 		{
-			var bag = Obj<BagManager>("BagManager");
-			bag.Panel = Obj("BagPanel", bag.transform, false);
-			bag.Content = Obj("BagContent", bag.Panel.transform);
-			bag.CoinCnt = Text("BagCoin", bag.Panel.transform);
-			bag.ItemDataList = Icons();
-			bag.Prefab_BagItem = ItemPrefab<BagItem>("BagItem");
+			var bag = ItemPanel<BagManager, BagItem>("Bag");
 			Button<BagShopButton>("BagShopButton", bag.Panel.transform);
-
-			var shop = Obj<ShopManager>("ShopManager");
-			shop.Panel = Obj("ShopPanel", shop.transform, false);
-			shop.Content = Obj("ShopContent", shop.Panel.transform);
-			shop.CoinCnt = Text("ShopCoin", shop.Panel.transform);
-			shop.ItemDataList = Icons();
-			shop.Prefab_BagItem = ItemPrefab<ShopItem>("ShopItem");
+			var shop = ItemPanel<ShopManager, ShopItem>("Shop");
 			Button<ShopBagButton>("ShopBagButton", shop.Panel.transform);
 			Button<ShopMyPageButton>("ShopMyPageButton", shop.Panel.transform);
 
@@ -89,6 +78,18 @@ namespace Game
 			popup.ExchangeButton = Button<BagPopupExchangeButton>("BagPopupExchangeButton", panel.transform).gameObject;
 			popup.CancelButton = Button<BagPopupNOButton>("BagPopupNOButton", panel.transform).gameObject;
 			popup.OKButton = Button<BagPopupOKButton>("BagPopupOKButton", panel.transform).gameObject;
+		}
+
+		// バッグとショップのパネル: アイテム一覧と所持コイン
+		static M ItemPanel<M, I>(string name) where M : BagManagerBase<M> where I : BagItem
+		{
+			var manager = Obj<M>(name + "Manager");
+			manager.Panel = Obj(name + "Panel", manager.transform, false);
+			manager.Content = Obj(name + "Content", manager.Panel.transform);
+			manager.CoinCnt = Text(name + "Coin", manager.Panel.transform);
+			manager.ItemDataList = Icons();
+			manager.Prefab_BagItem = ItemPrefab<I>(typeof(I).Name);
+			return manager;
 		}
 
 		static IconItemData[] Icons()
