@@ -515,48 +515,47 @@ namespace UnityEngine
 		// 1文字の名前の画像(数字)は親ごとに左から並べて1行にする
 		public static string Show()
 		{
-			var sb = new StringBuilder();
-			sb.AppendLine("== " + SceneName + " ==");
+			var lines = new List<string> { "== " + SceneName + " ==" };
 			Camera cam = Camera.main;
 			Vector3 min = cam == null ? Vector3.zero : cam.ViewportToWorldPoint(Vector3.zero), max = cam == null ? Vector3.zero : cam.ViewportToWorldPoint(Vector3.one);
-			var digits = new Dictionary<Transform, List<KeyValuePair<float, string>>>();
+			// 数字の親 → その行の位置と、数字(x座標と文字)
+			var digits = new Dictionary<Transform, KeyValuePair<int, List<KeyValuePair<float, string>>>>();
 			foreach (GameObject go in objects.ToArray()) {
 				Vector3 p = go.transform.position;
 				if (!go.activeInHierarchy || Math.Abs(p.x) > 5000f || Math.Abs(p.y) > 5000f) continue;
 				foreach (Component c in go.components) {
-					if (c is Text text && text.enabled) sb.AppendLine("text " + go.name + ": " + text.text.Replace("\n", "\\n"));
+					if (c is Text text && text.enabled) lines.Add("text " + go.name + ": " + text.text.Replace("\n", "\\n"));
 					else if (c is Image image && image.enabled && image.sprite != null && image.sprite.name.Length == 1 && go.transform.parent != null) {
-						List<KeyValuePair<float, string>> list;
-						if (!digits.TryGetValue(go.transform.parent, out list)) {
-							digits[go.transform.parent] = list = new List<KeyValuePair<float, string>>();
-							sb.AppendLine("\u0001" + digits.Count);
+						KeyValuePair<int, List<KeyValuePair<float, string>>> group;
+						if (!digits.TryGetValue(go.transform.parent, out group)) {
+							digits[go.transform.parent] = group = new KeyValuePair<int, List<KeyValuePair<float, string>>>(lines.Count, new List<KeyValuePair<float, string>>());
+							lines.Add(null);
 						}
-						list.Add(new KeyValuePair<float, string>(p.x, image.sprite.name));
+						group.Value.Add(new KeyValuePair<float, string>(p.x, image.sprite.name));
 					}
-					else if (c is Image image2 && image2.enabled) sb.AppendLine("image " + go.name + ": " + (image2.sprite == null ? "(none)" : image2.sprite.name) + (go.transform.localScale.x != 1f ? " (scale " + go.transform.localScale.x.ToString("0.00") + ")" : ""));
-					else if (c is SpriteRenderer sr && (cam == null || p.x >= min.x - 1f && p.x <= max.x + 1f && p.y >= min.y - 1f && p.y <= max.y + 1f)) sb.AppendLine("sprite " + go.name + ": " + (sr.sprite == null ? "(none)" : sr.sprite.name) + " at " + ((Vector2)p) + (sr.color.a < 1f ? " alpha " + sr.color.a.ToString("0.00") : ""));
-					else if (c is Button) sb.AppendLine("button " + go.name);
-					else if (c is Animator a && a.Playing) sb.AppendLine("anim " + go.name + ": " + a.CurrentState);
+					else if (c is Image image2 && image2.enabled) lines.Add("image " + go.name + ": " + (image2.sprite == null ? "(none)" : image2.sprite.name) + (go.transform.localScale.x != 1f ? " (scale " + go.transform.localScale.x.ToString("0.00") + ")" : ""));
+					else if (c is SpriteRenderer sr && (cam == null || p.x >= min.x - 1f && p.x <= max.x + 1f && p.y >= min.y - 1f && p.y <= max.y + 1f)) lines.Add("sprite " + go.name + ": " + (sr.sprite == null ? "(none)" : sr.sprite.name) + " at " + ((Vector2)p) + (sr.color.a < 1f ? " alpha " + sr.color.a.ToString("0.00") : ""));
+					else if (c is Button) lines.Add("button " + go.name);
+					else if (c is Animator a && a.Playing) lines.Add("anim " + go.name + ": " + a.CurrentState);
 				}
+			}
+			foreach (var kv in digits) {
+				List<KeyValuePair<float, string>> list = kv.Value.Value;
+				list.Sort((x, y) => x.Key.CompareTo(y.Key));
+				var chars = new StringBuilder();
+				float last = float.NaN;
+				foreach (var d in list) {
+					if (!(Math.Abs(d.Key - last) < 1f)) chars.Append(d.Value);
+					last = d.Key;
+				}
+				lines[kv.Value.Key] = "image " + kv.Key.name + ": " + chars;
 			}
 			string bgm = "none";
 			foreach (AudioSource s in Components<AudioSource>()) {
 				if (s.loop && s.isPlaying && s.clip != null) bgm = s.clip.name + " (volume " + s.volume.ToString("0.00") + ")";
 			}
-			sb.Append("bgm: " + bgm);
-			string result = sb.ToString();
-			int n = 0;
-			foreach (var kv in digits) {
-				kv.Value.Sort((a, b) => a.Key.CompareTo(b.Key));
-				var chars = new StringBuilder();
-				float last = float.NaN;
-				foreach (var d in kv.Value) {
-					if (!(Math.Abs(d.Key - last) < 1f)) chars.Append(d.Value);
-					last = d.Key;
-				}
-				result = result.Replace("\u0001" + (++n) + Environment.NewLine, "image " + kv.Key.name + ": " + chars + Environment.NewLine);
-			}
-			return result;
+			lines.Add("bgm: " + bgm);
+			return string.Join(Environment.NewLine, lines);
 		}
 
 		// テスト用: 起動し直す前の状態に戻す
