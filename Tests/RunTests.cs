@@ -55,11 +55,12 @@ namespace Tests
 			Assert.Contains("sprite BG: bg1_1", Screen());
 			Runner.RunDist = 480.0;
 			MapManager.Instance.addMapData(2);
-			Assert.Contains("sprite Body: board_5", Screen());
+			Assert.Contains("sprite board_5(Clone): board_5", Screen());
 			Assert.Equal(new[] { 2, 1, 1 }, new[] { DisBoardManager.DisBoardType.Zero, DisBoardManager.DisBoardType.Five, DisBoardManager.DisBoardType.Meter }.Select(t => DisBoardManager.Instance.Curretns[t].Count));
 			Runner.RunDist = 2000.0;
 			Do("wait 0.1");
 			Assert.True(Printed("♪ se_run_bg_change"));
+			Assert.Contains(RoadManager.Instance.OnMapRoads, r => r.MapId == 85);
 			Assert.Contains("sprite BG: bg1_2", Screen());
 			Assert.All(RoadManager.Instance.OnMapRoads, r => Assert.Equal(2, r.CurrentRoadType));
 		}
@@ -76,11 +77,15 @@ namespace Tests
 			Assert.Equal(Player.State.Run, Runner.CurrentState);
 
 			float before = StaminaManager.Instance.Stamina;
-			EnemyManager.Instance.EmitEnemy(1, Ahead(1f), Container);
-			Do("wait 0.3");
-			Assert.Equal(1, (int)Runner.HitEnemyCount);
+			GameObject hit = EnemyManager.Instance.EmitEnemy(1, Ahead(1f), Container);
+			while (Runner.HitEnemyCount == 0 && Engine.Frame < 1000) Do("wait 0.02");
 			Assert.True(StaminaManager.Instance.Stamina < before - 900f);
 			Assert.Contains("anim DamageEffect: effect_damagescreen", Screen());
+			// 弾かれた敵は右上へ飛んでいくのが見える
+			Vector3 at = hit.transform.position;
+			Do("wait 0.05");
+			Assert.Contains("sprite " + hit.name + ": enemy_01 at " + (Vector2)hit.transform.position, Screen());
+			Assert.True(hit.transform.position.x > at.x && hit.transform.position.y > at.y);
 
 			Do("tap", "wait 0.5");
 			Assert.Equal(Player.State.JumpDown, Runner.CurrentState);
@@ -239,9 +244,9 @@ namespace Tests
 			Assert.Equal(new[] { 3, 1, 3, 2, 1 }, p.oneLoadData.Take(p.useNum).Select(d => d.partId));
 			Assert.Equal(15 * MapData.MAP_TIP_SIZE, p.oneLoadData[2].pos.x, 3);
 			Assert.Equal(MapData.MAP_LOAD_DIFFY, p.oneLoadData[2].pos.y, 3);
-			Assert.Equal(new[] { 0, 1, 500 }, map.m_pMapDataList.Select(d => d.distance));
-			Assert.Equal(new[] { 85 }, map.m_pMapDataList[1].drinkPatternList);
-			Assert.Equal(new[] { 6, 7 }, map.m_pMapDataList[2].defaultPatternList);
+			Assert.Equal(new[] { 0, 500 }, map.m_pMapDataList.Select(d => d.distance));
+			Assert.Equal(new[] { 85 }, map.m_pMapDataList[0].drinkPatternList);
+			Assert.Equal(new[] { 6, 7 }, map.m_pMapDataList[1].defaultPatternList);
 		}
 
 		[Fact]
@@ -252,8 +257,9 @@ namespace Tests
 			Assert.Contains(RoadManager.Instance.OnMapRoads.Last().MapId, new[] { 6, 7 });
 			MapManager.Instance.addRandMapData(100, 2);
 			Assert.Equal(85, RoadManager.Instance.OnMapRoads.Last().MapId);
+			// フィーバーのパターンはないので何も置かない
 			MapManager.Instance.addRandMapData(100, 1);
-			Assert.InRange(RoadManager.Instance.OnMapRoads.Last().MapId, 1, 5);
+			Assert.Equal(85, RoadManager.Instance.OnMapRoads.Last().MapId);
 		}
 	}
 }

@@ -48,7 +48,12 @@ namespace Game
 
 			var enemies = Obj<EnemyManager>("EnemyManager");
 			enemies.EmitPos = enemies.transform;
-			enemies.Enemys = Array.ConvertAll(Values<EnemyManager.EnemyType>(), t => new EnemyManager.EnemyData { Type = t, Prefab = MapPrefab<Enemy>(t.ToString(), 0.8f, 0.8f, true, e => { e.Type = t; e.Damage = 1000f; }) });
+			enemies.Enemys = Array.ConvertAll(Values<EnemyManager.EnemyType>(), t => new EnemyManager.EnemyData { Type = t, Prefab = MapPrefab<Enemy>(t.ToString(), 0.8f, 0.8f, true, e => {
+				e.Type = t;
+				e.Damage = 1000f;
+				// 子0: 当たったときに隠れる影
+				Obj("Shadow", e.transform).AddComponent<SpriteRenderer>().sprite = Sprite("shadow");
+			}) });
 			var items = Obj<ItemManager>("ItemManager");
 			items.Items = Array.ConvertAll(Values<ItemManager.ItemType>(), t => new ItemManager.ItemData { Type = t, Prefab = MapPrefab<Item>("item_" + t, 0.5f, 0.5f, false, i => {
 				i.Type = t;
@@ -114,8 +119,7 @@ namespace Game
 				rb = prefab.AddComponent<Rigidbody2D>();
 				rb.isKinematic = true;
 			}
-			GameObject look = Obj("Body", prefab.transform);
-			look.AddComponent<SpriteRenderer>().sprite = Sprite(sprite);
+			prefab.AddComponent<SpriteRenderer>().sprite = Sprite(sprite);
 			T t = prefab.AddComponent<T>();
 			typeof(T).GetField("moveObject").SetValue(t, mo);
 			if (rb != null) typeof(T).GetField("rb2d").SetValue(t, rb);
