@@ -20,7 +20,7 @@ namespace Tests
 		static int HeartsOn() { return Screen().Split('\n').Count(l => l.StartsWith("image Heart") && l.EndsWith("heart_on")); }
 
 		[Fact]
-		public void J6_HeartsRefillAndTheClockShowsTheNextHeart()
+		public void J6_HeartsRefillAndTheClockShowsTheTimeToFull()
 		{
 			BootMyPage();
 			Assert.Equal(5, HeartsOn());
@@ -28,7 +28,7 @@ namespace Tests
 			DataManager.SetHartTime(DateTime.Now.AddSeconds(311));
 			Do("wait 0.1");
 			Assert.Equal(3, HeartsOn());
-			Assert.Contains("text HeartTimeMinute: 00", Screen());
+			Assert.Contains("text HeartTimeMinute: 05", Screen());
 			Assert.Matches("text HeartTimeSecond: (09|10)", Screen());
 			DataManager.SetHartTime(DateTime.Now.AddSeconds(-1));
 			Do("wait 0.1");

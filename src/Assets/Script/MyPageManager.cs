@@ -184,9 +184,8 @@ public class MyPageManager : SingletonMonoBehaviour<MyPageManager>
 
         currentSeconds = seconds;
 
-        int nextSeconds = seconds == 0 ? 0 : (seconds - 1) % Constant.USER_HEART_RECOVER_TIME + 1;
-        Text_HartTimeMinute.text = (nextSeconds/60).ToString("00");
-        Text_HartTimeSecond.text = (nextSeconds%60).ToString("00");
+        Text_HartTimeMinute.text = (seconds/60).ToString("00");
+        Text_HartTimeSecond.text = (seconds%60).ToString("00");
 
         int heartCount = GameManager.Instance.GetHeartNum();
         if(currentHertCount == heartCount){
