@@ -47,8 +47,7 @@ public class MapManager : SingletonMonoBehaviour<MapManager>
 		}
 		foreach (int[] item in pattern.itemList) {
 			if (item [0] != 0) {
-				GameObject go = SingletonMonoBehaviour<ItemManager>.Instance.EmitItem (item [0], position (startX, item), container);
-				go.transform.localScale = Vector3.one * (item.Length > 3 ? item [3] / 100f : 1f);
+				SingletonMonoBehaviour<ItemManager>.Instance.EmitItem (item [0], position (startX, item), container);
 			}
 		}
 		foreach (int[] coin in pattern.coinList) {
@@ -95,9 +94,6 @@ public class MapManager : SingletonMonoBehaviour<MapManager>
 			}
 		}
 		if (candidates == null) {
-			if (type != 0) {
-				addRandMapData (dist, 0);
-			}
 			return;
 		}
 		addMapData (candidates [Random.Range (0, candidates.Count)]);
