@@ -173,7 +173,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 
 		public static Camera main
@@ -232,8 +231,6 @@ namespace UnityEngine
 	#region 2D物理
 	public class Collider2D : Behaviour
 	{
-		public bool isTrigger = true;
-
 		internal virtual Rect WorldRect() { return new Rect(transform.position.x, transform.position.y, 0, 0); }
 	}
 

@@ -46,8 +46,6 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)Engine.Find(typeof(T)); }
 
-		public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null); }
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Instantiate(original, position, rotation); }
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null, null); }
@@ -77,8 +75,6 @@ namespace UnityEngine
 		public Transform transform { get { return ownTransform; } }
 
 		public GameObject gameObject { get { return this; } }
-
-		public bool activeSelf { get { return active; } }
 
 		public bool activeInHierarchy
 		{
@@ -156,19 +152,13 @@ namespace UnityEngine
 
 		public Transform transform { get { return go.transform; } }
 
-		public string tag { get { return go.tag; } set { go.tag = value; } }
-
 		public override string name { get { return go.name; } set { go.name = value; } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
 
 		public bool CompareTag(string t) { return go.CompareTag(t); }
-
-		public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
 
 		// 複製のあとでコンポーネント固有の状態を写す(Animatorなど)
 		internal virtual void CopyFrom(Component source, Func<object, object> map) { }
@@ -177,8 +167,6 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled = true;
-
-		public bool isActiveAndEnabled { get { return enabled && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class CountDownStateController : CustomStateMachineBehaviour
 {
-	AnimationName lastCalledAnimation = AnimationName.none;
-
 	private enum LayerNameEnum
 	{
 		countdown = 0,
@@ -11,7 +9,6 @@ public class CountDownStateController : CustomStateMachineBehaviour
 
 	public enum AnimationName
 	{
-		none,
 		countdown,
 	}
 
@@ -22,10 +19,5 @@ public class CountDownStateController : CustomStateMachineBehaviour
 	{
 		CurrentAnimator.Rebind ();
 		CurrentAnimator.Play (animation.ToString ("G"), (int)LayerNameEnum.countdown);
-		lastCalledAnimation = animation;
-	}
-
-	public AnimationName LastCalledAnimation() {
-		return lastCalledAnimation;
 	}
 }

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class DamageEffectStateController : CustomStateMachineBehaviour
 {
-	AnimationName lastCalledAnimation = AnimationName.none;
-
 	private enum LayerNameEnum
 	{
 		effect = 0,
@@ -11,7 +9,6 @@ public class DamageEffectStateController : CustomStateMachineBehaviour
 
 	public enum AnimationName
 	{
-		none,
 		effect_damagescreen,
 	}
 
@@ -22,10 +19,5 @@ public class DamageEffectStateController : CustomStateMachineBehaviour
 	{
 		CurrentAnimator.Rebind ();
 		CurrentAnimator.Play (animation.ToString ("G"), (int)LayerNameEnum.effect);
-		lastCalledAnimation = animation;
-	}
-
-	public AnimationName LastCalledAnimation() {
-		return lastCalledAnimation;
 	}
 }

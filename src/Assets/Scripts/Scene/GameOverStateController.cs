@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class GameOverStateController : CustomStateMachineBehaviour
 {
-	AnimationName lastCalledAnimation = AnimationName.none;
-
 	private enum LayerNameEnum
 	{
 		gameover = 0,
@@ -11,7 +9,6 @@ public class GameOverStateController : CustomStateMachineBehaviour
 
 	public enum AnimationName
 	{
-		none,
 		gameover,
 	}
 
@@ -22,10 +19,5 @@ public class GameOverStateController : CustomStateMachineBehaviour
 	{
 		CurrentAnimator.Rebind ();
 		CurrentAnimator.Play (animation.ToString ("G"), (int)LayerNameEnum.gameover);
-		lastCalledAnimation = animation;
-	}
-
-	public AnimationName LastCalledAnimation() {
-		return lastCalledAnimation;
 	}
 }

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class ReadyGoStateController : CustomStateMachineBehaviour
 {
-	AnimationName lastCalledAnimation = AnimationName.none;
-
 	private enum LayerNameEnum
 	{
 		popup = 0,
@@ -11,7 +9,6 @@ public class ReadyGoStateController : CustomStateMachineBehaviour
 
 	public enum AnimationName
 	{
-		none,
 		ReadyGo,
 	}
 
@@ -22,10 +19,5 @@ public class ReadyGoStateController : CustomStateMachineBehaviour
 	{
 		CurrentAnimator.Rebind ();
 		CurrentAnimator.Play (animation.ToString ("G"), (int)LayerNameEnum.popup);
-		lastCalledAnimation = animation;
-	}
-
-	public AnimationName LastCalledAnimation() {
-		return lastCalledAnimation;
 	}
 }

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class ReviveStateController : CustomStateMachineBehaviour
 {
-	AnimationName lastCalledAnimation = AnimationName.none;
-
 	private enum LayerNameEnum
 	{
 		effect = 0,
@@ -11,7 +9,6 @@ public class ReviveStateController : CustomStateMachineBehaviour
 
 	public enum AnimationName
 	{
-		none,
 		revive,
 	}
 
@@ -22,10 +19,5 @@ public class ReviveStateController : CustomStateMachineBehaviour
 	{
 		CurrentAnimator.Rebind ();
 		CurrentAnimator.Play (animation.ToString ("G"), (int)LayerNameEnum.effect);
-		lastCalledAnimation = animation;
-	}
-
-	public AnimationName LastCalledAnimation() {
-		return lastCalledAnimation;
 	}
 }

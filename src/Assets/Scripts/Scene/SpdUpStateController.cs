@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class SpdUpStateController : CustomStateMachineBehaviour
 {
-	AnimationName lastCalledAnimation = AnimationName.none;
-
 	private enum LayerNameEnum
 	{
 		effect = 0,
@@ -11,7 +9,6 @@ public class SpdUpStateController : CustomStateMachineBehaviour
 
 	public enum AnimationName
 	{
-		none,
 		spdup,
 	}
 
@@ -22,10 +19,5 @@ public class SpdUpStateController : CustomStateMachineBehaviour
 	{
 		CurrentAnimator.Rebind ();
 		CurrentAnimator.Play (animation.ToString ("G"), (int)LayerNameEnum.effect);
-		lastCalledAnimation = animation;
-	}
-
-	public AnimationName LastCalledAnimation() {
-		return lastCalledAnimation;
 	}
 }
