@@ -33,6 +33,8 @@ namespace Tests
 			DataManager.SetHartTime(DateTime.Now.AddSeconds(-1));
 			Do("wait 0.1");
 			Assert.Equal(5, HeartsOn());
+			DataManager.SetHartTime(DateTime.Now.AddSeconds(-700));
+			Assert.Equal(5, GameManager.Instance.GetHeartNum());
 		}
 
 		[Fact]
@@ -218,8 +220,13 @@ namespace Tests
 			Assert.True(Printed("Social: leaderboard"));
 			Assert.True(Printed("Social: score 20000 reported to CgkIotome_best_score"));
 			Assert.True(Printed("Social: achievement CgkIotome_score_10000 at 100%"));
+			DataManager.SetRunBestScore(60000);
 			Do("click AchievementButton", "wait 0.6");
 			Assert.True(Printed("Social:   CgkIotome_score_10000 100%"));
+			Assert.True(Printed("Social: score 60000 reported to CgkIotome_best_score"));
+			DataManager.SetRunBestScore(70000);
+			Do("click RankButton", "wait 0.6");
+			Assert.True(Printed("Social: score 70000 reported to CgkIotome_best_score"));
 		}
 
 		[Fact]

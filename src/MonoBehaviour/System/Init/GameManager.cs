@@ -150,7 +150,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 	public int GetHeartNum ()
 	{
 		int heartNum = Constant.USER_HEART_MAX;
-		int sec = GetHeartRemainSec ();
+		int sec = Mathf.Max (GetHeartRemainSec (), 0);
 
 		//ハート回復時間に合わせて体力が何個減っているかを計算
 		heartNum -= Mathf.CeilToInt ((float)sec / (float)Constant.USER_HEART_RECOVER_TIME);

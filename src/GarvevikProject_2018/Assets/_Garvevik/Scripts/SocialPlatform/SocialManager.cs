@@ -80,6 +80,9 @@ namespace Garvevik
 		{
 			if (isLogin) {
 				Social.ShowLeaderboardUI ();
+				if(action != null) {
+					action();
+				}
 			} else {
 				Login(success=>{
 					if(success) {
@@ -125,6 +128,9 @@ namespace Garvevik
 		{
 			if (isLogin) {
 				Social.ShowAchievementsUI ();
+				if(action != null) {
+					action();
+				}
 			} else {
 				Login(success=>{
 					if(success) {
