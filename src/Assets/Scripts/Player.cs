@@ -73,7 +73,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		if (dt <= 0f) {
 			return;
 		}
-		PlaySceneManager psm = SingletonMonoBehaviour<PlaySceneManager>.Instance;
+		PlaySceneManager psm = PlaySceneManager.Instance;
 		bool main = psm.GameState == GameState.PLAYGAME_MAIN;
 
 		//走り出し
@@ -82,12 +82,12 @@ public class Player : SingletonMonoBehaviour<Player>
 		}
 
 		if (main) {
-			RunDist += SingletonMonoBehaviour<RoadManager>.Instance.Speed * Speed * dt * MeterPerUnit;
-			SingletonMonoBehaviour<DistanceManager>.Instance.SetDistance (RunDist);
+			RunDist += RoadManager.Instance.Speed * Speed * dt * MeterPerUnit;
+			DistanceManager.Instance.SetDistance (RunDist);
 
 			//スタミナは走っている間減る
 			if (!dropped && CurrentState != State.Down) {
-				StaminaManager stamina = SingletonMonoBehaviour<StaminaManager>.Instance;
+				StaminaManager stamina = StaminaManager.Instance;
 				stamina.DecStamina (stamina.RunStaminaRate * dt);
 				if (stamina.Stamina <= 0f && !emptied) {
 					emptied = true;
@@ -119,7 +119,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		if (dropped) {
 			return;
 		}
-		RoadManager road = SingletonMonoBehaviour<RoadManager>.Instance;
+		RoadManager road = RoadManager.Instance;
 		float ground = road.GetY (transform.position.x);
 		bool hasGround = ground != RoadManager.DEFAULT_Y;
 		Vector3 pos = transform.localPosition;
@@ -151,7 +151,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		}
 		transform.localPosition = pos;
 
-		if (transform.position.y < SingletonMonoBehaviour<PlaySceneCameraControll>.Instance.screenRect.y - 1f) {
+		if (transform.position.y < PlaySceneCameraControll.Instance.screenRect.y - 1f) {
 			drop ();
 		}
 	}
@@ -163,7 +163,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		airJumped = false;
 		landing = true;
 		stateController.Execute (animationName ("player_jumpland_", jumpLevel ()));
-		SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_jump_land);
+		SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_jump_land);
 		runEffect (EffectAnimationManager.Effect.effect_landing);
 	}
 
@@ -174,8 +174,8 @@ public class Player : SingletonMonoBehaviour<Player>
 		vy = 0f;
 		Speed = 0f;
 		FallFlag = true;
-		SingletonMonoBehaviour<SoundManager>.Instance.runRandomVoice (SoundManager.VoiceType.Fall);
-		SingletonMonoBehaviour<PlaySceneManager>.Instance.OnPlayerDrop ();
+		SoundManager.Instance.runRandomVoice (SoundManager.VoiceType.Fall);
+		PlaySceneManager.Instance.OnPlayerDrop ();
 	}
 
 	public bool InJump ()
@@ -207,21 +207,21 @@ public class Player : SingletonMonoBehaviour<Player>
 		airJumped = type == JumpType.Jump2;
 		landing = false;
 		stateController.Execute (animationName ("player_jumpup_", (int)type));
-		SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_jump);
+		SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_jump);
 		switch (type) {
 		case JumpType.Jump1:
-			SingletonMonoBehaviour<SoundManager>.Instance.runRandomVoice (SoundManager.VoiceType.Jump1);
+			SoundManager.Instance.runRandomVoice (SoundManager.VoiceType.Jump1);
 			runEffect (EffectAnimationManager.Effect.effect_jump);
 			break;
 		case JumpType.Jump2:
-			SingletonMonoBehaviour<SoundManager>.Instance.runRandomVoice (SoundManager.VoiceType.Jump2);
+			SoundManager.Instance.runRandomVoice (SoundManager.VoiceType.Jump2);
 			runEffect (EffectAnimationManager.Effect.effect_jump);
 			break;
 		case JumpType.Jump3:
 			runEffect (EffectAnimationManager.Effect.effect_blow_1);
 			break;
 		case JumpType.Jump4:
-			SingletonMonoBehaviour<SoundManager>.Instance.runRandomVoice (SoundManager.VoiceType.BigJump);
+			SoundManager.Instance.runRandomVoice (SoundManager.VoiceType.BigJump);
 			runEffect (EffectAnimationManager.Effect.effect_suprer_jump);
 			break;
 		}
@@ -239,8 +239,8 @@ public class Player : SingletonMonoBehaviour<Player>
 			stateController.Execute (animationName ("player_dash_", (int)type));
 		}
 		if (rise) {
-			SingletonMonoBehaviour<SpdUpEffectManager>.Instance.ExecuteAnimation ();
-			SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_dash);
+			SpdUpEffectManager.Instance.ExecuteAnimation ();
+			SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_dash);
 			runEffect (EffectAnimationManager.Effect.effect_dush);
 			if (type == DashType.Dash5) {
 				MaxSpeedCount++;
@@ -273,15 +273,15 @@ public class Player : SingletonMonoBehaviour<Player>
 		dashTime = time;
 		dashEndDist = RunDist + distance;
 		Speed = SuperDashSpeed;
-		SingletonMonoBehaviour<Fire>.Instance.ExecuteAnimation ();
-		SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_dash);
+		Fire.Instance.ExecuteAnimation ();
+		SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_dash);
 	}
 
 	void endDash ()
 	{
 		InSuperDash = false;
 		InStartDash = false;
-		SingletonMonoBehaviour<Fire>.Instance.ExitAnimation ();
+		Fire.Instance.ExitAnimation ();
 		Dash (dash);
 	}
 
@@ -291,7 +291,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		dropped = false;
 		emptied = false;
 		Vector3 pos = transform.localPosition;
-		pos.y = transform.parent.InverseTransformPoint (new Vector3 (0f, SingletonMonoBehaviour<PlaySceneCameraControll>.Instance.screenRect.y, 0f)).y;
+		pos.y = transform.parent.InverseTransformPoint (new Vector3 (0f, PlaySceneCameraControll.Instance.screenRect.y, 0f)).y;
 		transform.localPosition = pos;
 		Speed = DashSpeeds [(int)dash];
 		Jump (JumpType.Jump4);
@@ -320,7 +320,7 @@ public class Player : SingletonMonoBehaviour<Player>
 	public void OnAnimationEnd ()
 	{
 		if (CurrentState == State.Down) {
-			SingletonMonoBehaviour<PlaySceneManager>.Instance.OnPlayerDownAnimationEnd ();
+			PlaySceneManager.Instance.OnPlayerDownAnimationEnd ();
 		} else if (landing) {
 			landing = false;
 			stateController.Execute (animationName ("player_dash_", (int)dash));
@@ -347,6 +347,6 @@ public class Player : SingletonMonoBehaviour<Player>
 
 	void runEffect (EffectAnimationManager.Effect effect)
 	{
-		SingletonMonoBehaviour<EffectAnimationManager>.Instance.RunEffectAnimation (effect, transform.position, default(Quaternion), SingletonMonoBehaviour<RoadManager>.Instance.MapObjContainer, 0.2f);
+		EffectAnimationManager.Instance.RunEffectAnimation (effect, transform.position, default(Quaternion), RoadManager.Instance.MapObjContainer, 0.2f);
 	}
 }

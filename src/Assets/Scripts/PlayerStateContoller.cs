@@ -44,7 +44,7 @@ public class PlayerStateContoller : CustomStateMachineBehaviour
 	public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 	{
 		base.OnStateExit(animator, stateInfo, layerIndex);
-		SingletonMonoBehaviour<Player>.Instance.OnAnimatorStateExit(animator, stateInfo, layerIndex);
+		Player.Instance.OnAnimatorStateExit(animator, stateInfo, layerIndex);
 	}
 
 	// アニメーション実行

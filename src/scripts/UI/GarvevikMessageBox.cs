@@ -18,7 +18,7 @@ namespace Garvevik
 			//Event Systemがなかったら生成する
 			if(FindObjectOfType(typeof(EventSystem)) == null){
 				var ll_es = Instantiate(Resources.Load ("Prefab/EventSystem"), Vector3.zero, Quaternion.identity) as GameObject;
-				ll_es.transform.parent = SingletonMonoBehaviour<GarvevikSystem>.Instance.transform;
+				ll_es.transform.parent = GarvevikSystem.Instance.transform;
 				ll_es.name = "EventSystem";
 			}
 

@@ -30,7 +30,7 @@ namespace Garvevik
 					{
 						//初期化呼び出し
 						GameObject ll_obj = new GameObject();
-						ll_obj.transform.parent = SingletonMonoBehaviour<GarvevikSystem>.Instance.transform;
+						ll_obj.transform.parent = GarvevikSystem.Instance.transform;
 						ll_obj.name = "Debug";
 						instance = ll_obj.AddComponent<Debug>();
 					}

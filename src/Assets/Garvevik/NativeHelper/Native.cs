@@ -17,7 +17,7 @@ namespace Garvevik {
 					if (instance == null)
 					{
 						var obj = new GameObject();
-						obj.transform.parent = SingletonMonoBehaviour<GarvevikSystem>.Instance.transform;
+						obj.transform.parent = GarvevikSystem.Instance.transform;
 
 						obj.name = "Native";
 						instance = obj.gameObject.AddComponent<Native>();

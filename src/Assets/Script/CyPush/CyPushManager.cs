@@ -6,7 +6,7 @@ public class CyPushManager : SingletonMonoBehaviour<CyPushManager> {
 
 	public void Awake()
 	{
-		if (this != SingletonMonoBehaviour<CyPushManager>.Instance)
+		if (this != CyPushManager.Instance)
 		{
 			Destroy(this.gameObject);
 			return;
@@ -31,7 +31,7 @@ public class CyPushManager : SingletonMonoBehaviour<CyPushManager> {
 	}
 	
 	public void NotifyHeartFull() {
-		if (!SingletonMonoBehaviour<GameManager>.Instance.IsHeartFull ()) {
+		if (!GameManager.Instance.IsHeartFull ()) {
 			CyPushController.ScheduleLocalNotification (Constant.NOTIFICATION_MESSAGE, DataManager.GetHartTime (), "heart_is_full", 1);
 		}
 	}

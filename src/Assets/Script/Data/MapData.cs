@@ -384,7 +384,7 @@ public class MapData
 	{
 		List<List<string>> res = new List<List<string>>();
 
-		TextAsset csvFile = SingletonMonoBehaviour<TextAssetManager>.Instance.GetTextData(TextAssetManager.Name.data_map_pattern);
+		TextAsset csvFile = TextAssetManager.Instance.GetTextData(TextAssetManager.Name.data_map_pattern);
 
 		//改行区切りで配列に読み込み
 		string[] colum = csvFile.text.Split('\n');

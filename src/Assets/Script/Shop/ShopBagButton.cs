@@ -5,7 +5,7 @@ public class ShopBagButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		BagManagerBase<ShopManager>.Instance.SetPanelVisable (false);
-		BagManagerBase<BagManager>.Instance.SetPanelVisable (true);
+		ShopManager.Instance.SetPanelVisable (false);
+		BagManager.Instance.SetPanelVisable (true);
 	}
 }

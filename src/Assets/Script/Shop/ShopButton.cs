@@ -5,6 +5,6 @@ public class ShopButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		BagManagerBase<ShopManager>.Instance.SetPanelVisable (true);
+		ShopManager.Instance.SetPanelVisable (true);
 	}
 }

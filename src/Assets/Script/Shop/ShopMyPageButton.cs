@@ -5,6 +5,6 @@ public class ShopMyPageButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		BagManagerBase<ShopManager>.Instance.SetPanelVisable (false);
+		ShopManager.Instance.SetPanelVisable (false);
 	}
 }

@@ -5,7 +5,7 @@ public class SoundSettingsBackButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE (false);
-		SingletonMonoBehaviour<SoundSettingManager>.Instance.SetPanelVisable (false);
+		SoundSettingManager.Instance.SetPanelVisable (false);
 	
 	}
 }

@@ -6,8 +6,8 @@ public class SoundSettingsBgmButton : ButtonBase {
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
 		//BGM ON/OFF
-		SingletonMonoBehaviour<SoundSettingManager>.Instance.bgm = !SingletonMonoBehaviour<SoundSettingManager>.Instance.bgm;
-		SoundManager.SetBGMOn (SingletonMonoBehaviour<SoundSettingManager>.Instance.bgm);
-		SingletonMonoBehaviour<SoundSettingManager>.Instance.RefreshButtons ();
+		SoundSettingManager.Instance.bgm = !SoundSettingManager.Instance.bgm;
+		SoundManager.SetBGMOn (SoundSettingManager.Instance.bgm);
+		SoundSettingManager.Instance.RefreshButtons ();
 	}
 }

@@ -5,7 +5,7 @@ public class SoundSettingsMyPageButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		SingletonMonoBehaviour<OptionPageManager>.Instance.SetPanelVisable (false);
-		SingletonMonoBehaviour<SoundSettingManager>.Instance.SetPanelVisable (false);
+		OptionPageManager.Instance.SetPanelVisable (false);
+		SoundSettingManager.Instance.SetPanelVisable (false);
 	}
 }

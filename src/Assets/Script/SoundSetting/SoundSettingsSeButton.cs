@@ -6,8 +6,8 @@ public class SoundSettingsSeButton : ButtonBase {
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
 
-		SingletonMonoBehaviour<SoundSettingManager>.Instance.se = !SingletonMonoBehaviour<SoundSettingManager>.Instance.se;
-		SoundManager.SetSEOn (SingletonMonoBehaviour<SoundSettingManager>.Instance.se);
-		SingletonMonoBehaviour<SoundSettingManager>.Instance.RefreshButtons ();
+		SoundSettingManager.Instance.se = !SoundSettingManager.Instance.se;
+		SoundManager.SetSEOn (SoundSettingManager.Instance.se);
+		SoundSettingManager.Instance.RefreshButtons ();
 	}
 }

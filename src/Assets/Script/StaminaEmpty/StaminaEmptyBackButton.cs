@@ -6,6 +6,6 @@ public class StaminaEmptyBackButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE (false);
-		SingletonMonoBehaviour<StaminaEmptyPopupManager>.Instance.Show (false);
+		StaminaEmptyPopupManager.Instance.Show (false);
 	}
 }

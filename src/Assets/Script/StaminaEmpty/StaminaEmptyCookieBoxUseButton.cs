@@ -6,6 +6,6 @@ public class StaminaEmptyCookieBoxUseButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		SingletonMonoBehaviour<StaminaEmptyPopupManager>.Instance.OnClickCookieBoxButton ();
+		StaminaEmptyPopupManager.Instance.OnClickCookieBoxButton ();
 	}
 }

@@ -6,6 +6,6 @@ public class StaminaEmptyCookieUseButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		SingletonMonoBehaviour<StaminaEmptyPopupManager>.Instance.OnClickCookieButton ();
+		StaminaEmptyPopupManager.Instance.OnClickCookieButton ();
 	}
 }

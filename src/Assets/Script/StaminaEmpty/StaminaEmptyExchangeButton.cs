@@ -6,7 +6,7 @@ public class StaminaEmptyExchangeButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		SingletonMonoBehaviour<StaminaEmptyPopupManager>.Instance.Show (false);
-		BagManagerBase<ShopManager>.Instance.SetPanelVisable (true);
+		StaminaEmptyPopupManager.Instance.Show (false);
+		ShopManager.Instance.SetPanelVisable (true);
 	}
 }

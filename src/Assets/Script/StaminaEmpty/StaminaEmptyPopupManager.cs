@@ -31,7 +31,7 @@ public class StaminaEmptyPopupManager : SingletonMonoBehaviour<StaminaEmptyPopup
 
 	public void Show(bool open = true){
 		if (open) {
-			SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_result_window_open);
+			SoundManager.Instance.runSe (SoundManager.SE_ID.se_result_window_open);
 			setItemView();
 			Mask.SetActive(true);
 			Panel.SetActive (true);
@@ -97,21 +97,21 @@ public class StaminaEmptyPopupManager : SingletonMonoBehaviour<StaminaEmptyPopup
 
 	public void OnClickCookieButton(){
 		Show (false);
-		SingletonMonoBehaviour<GameManager>.Instance.RecoverHeart (1);
+		GameManager.Instance.RecoverHeart (1);
 		DataManager.UseItem (DataManager.ItemName.Cookie);
-		SingletonMonoBehaviour<ItemUsePopUp>.Instance.Show (true, true);
+		ItemUsePopUp.Instance.Show (true, true);
 	}
 
 	public void OnClickCookieBoxButton(){
 		Show (false);
-		SingletonMonoBehaviour<GameManager>.Instance.RecoverAllHeart ();
+		GameManager.Instance.RecoverAllHeart ();
 		DataManager.UseItem (DataManager.ItemName.CookieBox);
-		SingletonMonoBehaviour<ItemUsePopUp>.Instance.Show (true, false);
+		ItemUsePopUp.Instance.Show (true, false);
 	}
 	
 	public void OnClickTwitterButton(){
 		Show (false);
-		SingletonMonoBehaviour<MessageYesNoManager>.Instance.ShowExchangeInquiryView (Constant.TEXT_NO_HEART_INQUIRE_TWITTER, true);
+		MessageYesNoManager.Instance.ShowExchangeInquiryView (Constant.TEXT_NO_HEART_INQUIRE_TWITTER, true);
 	}
 
 	IEnumerator RecoveryHart(){
@@ -119,14 +119,14 @@ public class StaminaEmptyPopupManager : SingletonMonoBehaviour<StaminaEmptyPopup
 		DataManager.SetTWTimeNow ();
 
 		yield return new WaitForSeconds( 1f );
-		SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_result_window_open);
-		SingletonMonoBehaviour<MessageCanvasManager>.Instance.ShowMessage(Constant.TEXT_NO_HEART_TWITTER_COMPLETE);
+		SoundManager.Instance.runSe (SoundManager.SE_ID.se_result_window_open);
+		MessageCanvasManager.Instance.ShowMessage(Constant.TEXT_NO_HEART_TWITTER_COMPLETE);
 		
 		yield return null;
 	}
 
 	private void UpdatePriceAndCnt(){
-		if (SingletonMonoBehaviour<SceneTrasitionManager>.Instance.CurrentSceneName == SceneTrasitionManager.SceneName.MyPageScene) 
+		if (SceneTrasitionManager.Instance.CurrentSceneName == SceneTrasitionManager.SceneName.MyPageScene) 
 		{
 			CookiePrice.text = string.Format ("{0}枚", BagItemManager.GetBagItemDefintById (DataManager.ItemName.Cookie).BagItemPrice);
 			CookieBoxPrice.text = string.Format ("{0}枚", BagItemManager.GetBagItemDefintById (DataManager.ItemName.CookieBox).BagItemPrice);

@@ -6,6 +6,6 @@ public class StaminaEmptyTwitterButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		SingletonMonoBehaviour<StaminaEmptyPopupManager>.Instance.OnClickTwitterButton ();
+		StaminaEmptyPopupManager.Instance.OnClickTwitterButton ();
 	}
 }

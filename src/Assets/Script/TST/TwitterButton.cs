@@ -12,6 +12,6 @@ public class TwitterButton : ButtonBase {
 	private IEnumerator DoTwitterShare() {
 		yield return new WaitForEndOfFrame ();
 
-		SingletonMonoBehaviour<GameManager>.Instance.TwitterShare ();
+		GameManager.Instance.TwitterShare ();
 	}
 }

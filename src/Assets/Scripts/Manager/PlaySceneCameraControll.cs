@@ -21,7 +21,7 @@ public class PlaySceneCameraControll :  SingletonMonoBehaviour<PlaySceneCameraCo
 	}
 
 	private void setCameraPosition(){
-		float scrRate = SingletonMonoBehaviour<PlaySceneCameraControll>.Instance.screenRect.width / SingletonMonoBehaviour<PlaySceneCameraControll>.Instance.screenRect.height;
+		float scrRate = PlaySceneCameraControll.Instance.screenRect.width / PlaySceneCameraControll.Instance.screenRect.height;
 		float minPos = -4.5f;
 		float maxPos = 1.2f;
 		float posX = minPos + (scrRate -1) * (maxPos - minPos);  

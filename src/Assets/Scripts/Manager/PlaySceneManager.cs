@@ -28,7 +28,7 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 	void Start ()
 	{
 		CreateMapData();
-		SingletonMonoBehaviour<StartOptionManager>.Instance.Show();
+		StartOptionManager.Instance.Show();
 	}
 
 	public void CreateMapData()
@@ -38,16 +38,16 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 		{
 			if (isFever)
 			{
-				SingletonMonoBehaviour<MapManager>.Instance.addRandMapData((double)SingletonMonoBehaviour<Player>.Instance.RunDist,1);
+				MapManager.Instance.addRandMapData((double)Player.Instance.RunDist,1);
 				isFever = false;
 			}else {
 				//初期最後の道はランダムに作る
-				SingletonMonoBehaviour<MapManager>.Instance.addRandMapData((double)SingletonMonoBehaviour<Player>.Instance.RunDist,0);
+				MapManager.Instance.addRandMapData((double)Player.Instance.RunDist,0);
 			}
 		}
 		else
 		{
-			SingletonMonoBehaviour<MapManager>.Instance.addLoopMap();
+			MapManager.Instance.addLoopMap();
 		}
 	}
 
@@ -59,18 +59,18 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 		
 		judgeGameState ();
 		
-		if((UnityEngine.Input.GetKeyUp (KeyCode.Escape)) && !SingletonMonoBehaviour<SceneTrasitionManager>.Instance.InTransition){
-			if(SingletonMonoBehaviour<PauseManager>.Instance.inOpen){
-				if(SingletonMonoBehaviour<PauseSoundManager>.Instance.Panel.activeInHierarchy){
+		if((UnityEngine.Input.GetKeyUp (KeyCode.Escape)) && !SceneTrasitionManager.Instance.InTransition){
+			if(PauseManager.Instance.inOpen){
+				if(PauseSoundManager.Instance.Panel.activeInHierarchy){
 					SoundManager.RunButtonSE(false);
-					SingletonMonoBehaviour<PauseSoundManager>.Instance.ShowPauseSoundView(false);
+					PauseSoundManager.Instance.ShowPauseSoundView(false);
 				} else {
 					SoundManager.RunButtonSE(true);
-					SingletonMonoBehaviour<PauseManager>.Instance.Resume();
+					PauseManager.Instance.Resume();
 				}
     		} else {
 				SoundManager.RunButtonSE(false);
-				SingletonMonoBehaviour<PauseManager>.Instance.Pause();
+				PauseManager.Instance.Pause();
     		}
 		}
 	}
@@ -78,7 +78,7 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 	void OnApplicationFocus(bool focus){
 		if (focus) {
 		} else {
-			SingletonMonoBehaviour<PauseManager>.Instance.Pause();
+			PauseManager.Instance.Pause();
 		}
 	}
 
@@ -88,13 +88,13 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 	private void judgeGameState ()
 	{
 		//暗転中はreturn
-		if(SingletonMonoBehaviour<SceneTrasitionManager>.Instance.InTransition){
+		if(SceneTrasitionManager.Instance.InTransition){
 			return;
 		}
 		switch (this.GameState) {
 		case GameState.PLAYGAME_INIT:
 			{
-				SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(SoundManager.BGM_ID.run);
+				SoundManager.Instance.PlayBGM(SoundManager.BGM_ID.run);
 				this.GameState = GameState.PLAYGAME_INIT_PLAYER;
 				break;
 			}
@@ -138,41 +138,41 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 
 	IEnumerator showPopUp(){
 		yield return new WaitForSeconds(1f);
-		SingletonMonoBehaviour<ReadyGo>.Instance.ExecuteAnimation();
+		ReadyGo.Instance.ExecuteAnimation();
 	}
 
 	public void OnPopUpEnd(){
 		// ゲームの初期化
-		SingletonMonoBehaviour<MapManager>.Instance.addMapData(1);
+		MapManager.Instance.addMapData(1);
 
 		this.GameState = GameState.PLAYGAME_MAIN;
-		SingletonMonoBehaviour<StartOptionManager>.Instance.ExecuteCloseAnimation();
+		StartOptionManager.Instance.ExecuteCloseAnimation();
 		isStartLoop = true;
 		if(StartDashFlg){
-			SingletonMonoBehaviour<Player>.Instance.StartDash();
+			Player.Instance.StartDash();
 		}
 	}
 
 	private void onMain ()
 	{
 		if(isStartLoop){
-			int roadId = SingletonMonoBehaviour<RoadManager>.Instance.getId();
+			int roadId = RoadManager.Instance.getId();
 			if(roadId == 0){
 				isStartLoop = false;
 			}
 		}
-		if(ChangeMapBgCount < (double)SingletonMonoBehaviour<Player>.Instance.RunDist){
-			SingletonMonoBehaviour<SoundManager>.Instance.runSe(SoundManager.SE_ID.se_run_bg_change);
+		if(ChangeMapBgCount < (double)Player.Instance.RunDist){
+			SoundManager.Instance.runSe(SoundManager.SE_ID.se_run_bg_change);
 
 			ChangeMapBgCount += MapData.MAP_CHANGE_DIST;
 			//普通のマップ作る(ここでランダムで生成)
-				SingletonMonoBehaviour<MapManager>.Instance.addRandMapData((double)SingletonMonoBehaviour<Player>.Instance.RunDist,2);
-            SETUP_DATA nextData = SingletonMonoBehaviour<MapManager>.Instance.MapData.createSetupData(SingletonMonoBehaviour<MapManager>.Instance.MapData.GetStageIndex(1));
-            SingletonMonoBehaviour<RoadManager>.Instance.setupNext(nextData, SingletonMonoBehaviour<MapManager>.Instance.MapData.GetStageIndex(1));
-            SingletonMonoBehaviour<MapManager>.Instance.MapData.SetStageIndex(0,SingletonMonoBehaviour<MapManager>.Instance.MapData.GetStageIndex(1));
-            SingletonMonoBehaviour<MapManager>.Instance.MapData.AddStageIndex(1,1);
-            if(SingletonMonoBehaviour<MapManager>.Instance.MapData.GetStageIndex(1) > MapData.MAP_AREA_NUM){
-				SingletonMonoBehaviour<MapManager>.Instance.MapData.SetStageIndex(1,1);
+				MapManager.Instance.addRandMapData((double)Player.Instance.RunDist,2);
+            SETUP_DATA nextData = MapManager.Instance.MapData.createSetupData(MapManager.Instance.MapData.GetStageIndex(1));
+            RoadManager.Instance.setupNext(nextData, MapManager.Instance.MapData.GetStageIndex(1));
+            MapManager.Instance.MapData.SetStageIndex(0,MapManager.Instance.MapData.GetStageIndex(1));
+            MapManager.Instance.MapData.AddStageIndex(1,1);
+            if(MapManager.Instance.MapData.GetStageIndex(1) > MapData.MAP_AREA_NUM){
+				MapManager.Instance.MapData.SetStageIndex(1,1);
 			}
 		}
 	}
@@ -190,8 +190,8 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 	public void OnStaminaEmpty()
 	{
 		this.GameState = GameState.PLAYGAME_GAMEOVER;
-		SingletonMonoBehaviour<Player>.Instance.ExecuteDownAnimation();
-		SingletonMonoBehaviour<StaminaManager>.Instance.OnGameOver();
+		Player.Instance.ExecuteDownAnimation();
+		StaminaManager.Instance.OnGameOver();
 	}
 
 	private void onGameOver()
@@ -209,41 +209,41 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 	}
 
 	IEnumerator gameOver(){
-		if(SingletonMonoBehaviour<StaminaManager>.Instance.Stamina <= 0){
-			SingletonMonoBehaviour<SoundManager>.Instance.runSe(SoundManager.SE_ID.se_run_die);
+		if(StaminaManager.Instance.Stamina <= 0){
+			SoundManager.Instance.runSe(SoundManager.SE_ID.se_run_die);
 		}
 
 		yield return new WaitForSeconds(0.5f);
 
 		Time.timeScale = 0f;
-		SingletonMonoBehaviour<GameOver>.Instance.ExecuteAnimation();
-		SingletonMonoBehaviour<PlaySceneBagItemManager>.Instance.SetAllOff();
-		SingletonMonoBehaviour<SoundManager>.Instance.StopBGM();
+		GameOver.Instance.ExecuteAnimation();
+		PlaySceneBagItemManager.Instance.SetAllOff();
+		SoundManager.Instance.StopBGM();
 
-		SingletonMonoBehaviour<SoundManager>.Instance.runSe(SoundManager.SE_ID.se_result_gameover);
+		SoundManager.Instance.runSe(SoundManager.SE_ID.se_result_gameover);
 	}
 
 	public void OnRevive(bool posFlg){
-		SingletonMonoBehaviour<PlaySceneBagItemManager>.Instance.SetReviveOff();
+		PlaySceneBagItemManager.Instance.SetReviveOff();
 		StartCoroutine(onRevive(posFlg));
 	}
 
 	IEnumerator onRevive(bool posFlg){
 
 		yield return new WaitForSeconds(0.5f);
-		SingletonMonoBehaviour<SoundManager>.Instance.runSe(SoundManager.SE_ID.se_run_revive);
+		SoundManager.Instance.runSe(SoundManager.SE_ID.se_run_revive);
 
 		ReviveCount --;
-		SingletonMonoBehaviour<Revive>.Instance.ExecuteAnimation();
-		SingletonMonoBehaviour<StaminaManager>.Instance.OnRevive();
+		Revive.Instance.ExecuteAnimation();
+		StaminaManager.Instance.OnRevive();
 		this.GameState = GameState.PLAYGAME_MAIN;
-		SingletonMonoBehaviour<Revive>.Instance.ExecuteAnimation();
-		SingletonMonoBehaviour<Player>.Instance.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+		Revive.Instance.ExecuteAnimation();
+		Player.Instance.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
 
 		if(posFlg){
-			SingletonMonoBehaviour<Player>.Instance.ReviveJump();
+			Player.Instance.ReviveJump();
 		}else{
-			SingletonMonoBehaviour<Player>.Instance.ReviveDash();
+			Player.Instance.ReviveDash();
 		}
 
 	}
@@ -258,22 +258,22 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 		this.GameState = GameState.PLAYGAME_END;
 		Time.timeScale = 1f;
 		GameManager.ResultParameter resultParameter = new GameManager.ResultParameter(
-			(long)SingletonMonoBehaviour<ScoreManager>.Instance.Score,
-			(long)SingletonMonoBehaviour<CoinCountManager>.Instance.Count,
-			(long)(double)SingletonMonoBehaviour<Player>.Instance.RunDist,
-			(int)SingletonMonoBehaviour<Player>.Instance.JumpCount,
-			(int)SingletonMonoBehaviour<Player>.Instance.MaxSpeedCount,
-			(int)SingletonMonoBehaviour<Player>.Instance.MaxJumpCount,
-			(int)SingletonMonoBehaviour<Player>.Instance.HitEnemyCount,
-			(bool)SingletonMonoBehaviour<Player>.Instance.FallFlag
+			(long)ScoreManager.Instance.Score,
+			(long)CoinCountManager.Instance.Count,
+			(long)(double)Player.Instance.RunDist,
+			(int)Player.Instance.JumpCount,
+			(int)Player.Instance.MaxSpeedCount,
+			(int)Player.Instance.MaxJumpCount,
+			(int)Player.Instance.HitEnemyCount,
+			(bool)Player.Instance.FallFlag
 		);
 		GameManager.SetResultParameter(resultParameter);
-		SingletonMonoBehaviour<SceneTrasitionManager>.Instance.LoadScene(SceneTrasitionManager.SceneName.ResultScene);
+		SceneTrasitionManager.Instance.LoadScene(SceneTrasitionManager.SceneName.ResultScene);
 	}
 
 	public void OnTap(){
 		if(Time.timeScale != 0 && this.GameState == GameState.PLAYGAME_MAIN){
-			SingletonMonoBehaviour<Player>.Instance.Jump();
+			Player.Instance.Jump();
 		}
 	}
 }

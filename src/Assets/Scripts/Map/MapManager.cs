@@ -24,7 +24,7 @@ public class MapManager : SingletonMonoBehaviour<MapManager>
 	//スタートオプション表示中はスタートのパターンの道だけを流す
 	public void addLoopMap ()
 	{
-		SingletonMonoBehaviour<RoadManager>.Instance.addRoad (MapData.GetPatternData (1).patternData);
+		RoadManager.Instance.addRoad (MapData.GetPatternData (1).patternData);
 	}
 
 	public void addMapData (int patternId)
@@ -33,7 +33,7 @@ public class MapManager : SingletonMonoBehaviour<MapManager>
 		if (pattern == null) {
 			return;
 		}
-		RoadManager road = SingletonMonoBehaviour<RoadManager>.Instance;
+		RoadManager road = RoadManager.Instance;
 		float startX = road.getTerminal ().x;
 		for (int i = 0; i < pattern.patternData.useNum; i++) {
 			road.addRoad (pattern.patternData.oneLoadData [i], patternId);
@@ -42,17 +42,17 @@ public class MapManager : SingletonMonoBehaviour<MapManager>
 		Transform container = road.MapObjContainer;
 		foreach (int[] e in pattern.enemyList) {
 			if (e [0] != 0) {
-				SingletonMonoBehaviour<EnemyManager>.Instance.EmitEnemy (e [0], position (startX, e), container);
+				EnemyManager.Instance.EmitEnemy (e [0], position (startX, e), container);
 			}
 		}
 		foreach (int[] item in pattern.itemList) {
 			if (item [0] != 0) {
-				SingletonMonoBehaviour<ItemManager>.Instance.EmitItem (item [0], position (startX, item), container);
+				ItemManager.Instance.EmitItem (item [0], position (startX, item), container);
 			}
 		}
 		foreach (int[] coin in pattern.coinList) {
 			if (coin [0] != 0) {
-				SingletonMonoBehaviour<CoinManager>.Instance.EmitCoin (coin [0], position (startX, coin), container);
+				CoinManager.Instance.EmitCoin (coin [0], position (startX, coin), container);
 			}
 		}
 		addBoards (road.getTerminal ().x);
@@ -66,16 +66,16 @@ public class MapManager : SingletonMonoBehaviour<MapManager>
 	//距離看板(数字1枚ずつとM)を、その距離を走ったときにランナーが来る位置に置く
 	void addBoards (float terminalX)
 	{
-		Player player = SingletonMonoBehaviour<Player>.Instance;
-		Transform container = SingletonMonoBehaviour<RoadManager>.Instance.DisboardContainer;
+		Player player = Player.Instance;
+		Transform container = RoadManager.Instance.DisboardContainer;
 		float playerX = container.InverseTransformPoint (player.transform.position).x;
 		while ((double)player.RunDist + (terminalX - playerX) * player.MeterPerUnit >= nextBoard) {
 			float x = playerX + (float)((nextBoard - (double)player.RunDist) / player.MeterPerUnit);
 			string digits = nextBoard.ToString ();
 			for (int i = 0; i < digits.Length; i++) {
-				SingletonMonoBehaviour<DisBoardManager>.Instance.EmitDisBoard (digits [i] - '0', new Vector3 (x + i * BoardSpace, 0.01f, 0f), container);
+				DisBoardManager.Instance.EmitDisBoard (digits [i] - '0', new Vector3 (x + i * BoardSpace, 0.01f, 0f), container);
 			}
-			SingletonMonoBehaviour<DisBoardManager>.Instance.EmitDisBoard (10, new Vector3 (x + digits.Length * BoardSpace, 0.01f, 0f), container);
+			DisBoardManager.Instance.EmitDisBoard (10, new Vector3 (x + digits.Length * BoardSpace, 0.01f, 0f), container);
 			nextBoard += BOARD_INTERVAL;
 		}
 	}

@@ -13,12 +13,12 @@ public class Shadow : MonoBehaviour {
 	}
 
 	private void Update() {
-		Transform playerTr = SingletonMonoBehaviour<Player>.Instance.transform;
+		Transform playerTr = Player.Instance.transform;
 		float playerPosY = playerTr.localPosition.y;
-		float shadowPosY = SingletonMonoBehaviour<RoadManager>.Instance.GetY(SingletonMonoBehaviour<Player>.Instance.transform.position.x);
+		float shadowPosY = RoadManager.Instance.GetY(Player.Instance.transform.position.x);
 	
 		float downFixScale = 0;
-		if(SingletonMonoBehaviour<Player>.Instance.CurrentState == Player.State.Down){
+		if(Player.Instance.CurrentState == Player.State.Down){
 			if (downCount < 1)
 			{
 				downCount += Time.deltaTime * 2;

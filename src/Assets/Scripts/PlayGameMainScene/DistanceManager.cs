@@ -68,13 +68,13 @@ public class DistanceManager : SingletonMonoBehaviour<DistanceManager>
 
 	public void SetDistance(double dis) {
 		// playsceneのとき
-		if (SingletonMonoBehaviour<PlaySceneManager>.Instance.ScoreUpFlg) {
+		if (PlaySceneManager.Instance.ScoreUpFlg) {
 			var x = UnityEngine.Random.Range (-3f, 0f);
 			var y = UnityEngine.Random.Range (-1f, 1f);
-			SingletonMonoBehaviour<EffectAnimationManager>.Instance.RunEffectAnimation
+			EffectAnimationManager.Instance.RunEffectAnimation
 			(EffectAnimationManager.Effect.effect_jelly,
 				transform.position + new Vector3(x, y, 0), new Quaternion(),
-				SingletonMonoBehaviour<EffectAnimationManager>.Instance.transform, 0.2f);
+				EffectAnimationManager.Instance.transform, 0.2f);
 		}
 		Distance = (long)dis;
 	}

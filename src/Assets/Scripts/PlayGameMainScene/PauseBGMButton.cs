@@ -11,7 +11,7 @@ public class PauseBGMButton : ButtonBase
 
 		SoundManager.SetBGMOn (!SoundManager.GetBGMOn ());
 
-		SingletonMonoBehaviour<PauseSoundManager>.Instance.ResetButtonImages ();
+		PauseSoundManager.Instance.ResetButtonImages ();
 
 	}
 }

@@ -20,7 +20,7 @@ public class PauseManager : SingletonMonoBehaviour<PauseManager>
 	
 	public void ShowPauseView(bool open = true) {
 		if (open) {
-			SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_result_window_open);
+			SoundManager.Instance.runSe (SoundManager.SE_ID.se_result_window_open);
 			Mask.SetActive (true);
 			Panel.SetActive (true);
 			pauseStateController.Execute (PausePopUpStateContoller.AnimationName.open);
@@ -47,11 +47,11 @@ public class PauseManager : SingletonMonoBehaviour<PauseManager>
 			return;
 		}
 		// プレイ中のみ
-		if (SingletonMonoBehaviour<PlaySceneManager>.Instance.GameState != GameState.PLAYGAME_MAIN) {
+		if (PlaySceneManager.Instance.GameState != GameState.PLAYGAME_MAIN) {
 			return;
 		}
 		// カウントダウンを止める
-		SingletonMonoBehaviour<CountDownManager>.Instance.StopAnimation ();
+		CountDownManager.Instance.StopAnimation ();
 
 		Time.timeScale = 0;
 		ShowPauseView ();
@@ -60,8 +60,8 @@ public class PauseManager : SingletonMonoBehaviour<PauseManager>
 	public void Resume() {
 		ShowPauseView (false);
 		// カウントダウンを動かす
-		SingletonMonoBehaviour<CountDownManager>.Instance.StopAnimation();
-		SingletonMonoBehaviour<CountDownManager>.Instance.ExecuteAnimation();
+		CountDownManager.Instance.StopAnimation();
+		CountDownManager.Instance.ExecuteAnimation();
 	}
 
 	public void Retire() {
@@ -71,9 +71,9 @@ public class PauseManager : SingletonMonoBehaviour<PauseManager>
 		Time.timeScale = 1;
 
 		// リタイアしたフラグを立てる
-		SingletonMonoBehaviour<StaminaManager>.Instance.DecStamina
-		(SingletonMonoBehaviour<StaminaManager>.Instance.MaxStamina);
-		SingletonMonoBehaviour<PlaySceneManager>.Instance.Retired = true;
+		StaminaManager.Instance.DecStamina
+		(StaminaManager.Instance.MaxStamina);
+		PlaySceneManager.Instance.Retired = true;
 
 	}
 	#endregion

@@ -9,6 +9,6 @@ public class PauseResumeButton : ButtonBase
 
 		SoundManager.RunButtonSE (true);
 
-		SingletonMonoBehaviour<PauseManager>.Instance.Resume();
+		PauseManager.Instance.Resume();
 	}
 }

@@ -9,6 +9,6 @@ public class PauseRetireButton : ButtonBase
 
 		SoundManager.RunButtonSE (false);
 
-		SingletonMonoBehaviour<PauseManager>.Instance.Retire();
+		PauseManager.Instance.Retire();
 	}
 }

@@ -11,7 +11,7 @@ public class PauseSEButton : ButtonBase
 
 		SoundManager.SetSEOn (!SoundManager.GetSEOn ());
 
-		SingletonMonoBehaviour<PauseSoundManager>.Instance.ResetButtonImages ();
+		PauseSoundManager.Instance.ResetButtonImages ();
 
 	}
 }

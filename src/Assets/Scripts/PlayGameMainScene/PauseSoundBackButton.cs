@@ -6,6 +6,6 @@ public class PauseSoundBackButton : ButtonBase
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE (false);
-		SingletonMonoBehaviour<PauseSoundManager>.Instance.ShowPauseSoundView (false);
+		PauseSoundManager.Instance.ShowPauseSoundView (false);
 	}
 }

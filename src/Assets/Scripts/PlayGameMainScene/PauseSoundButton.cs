@@ -8,8 +8,8 @@ public class PauseSoundButton : ButtonBase
 
 		SoundManager.RunButtonSE (true);
 
-		SingletonMonoBehaviour<PauseSoundManager>.Instance.ShowPauseSoundView (true);
-		SingletonMonoBehaviour<PauseSoundManager>.Instance.ResetButtonImages ();
+		PauseSoundManager.Instance.ShowPauseSoundView (true);
+		PauseSoundManager.Instance.ResetButtonImages ();
 
 	}
 }

@@ -7,6 +7,6 @@ public class ReviveButton : ButtonBase
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE (true);
-		SingletonMonoBehaviour<StartOptionManager>.Instance.OnClickReviveButton ();
+		StartOptionManager.Instance.OnClickReviveButton ();
 	}
 }

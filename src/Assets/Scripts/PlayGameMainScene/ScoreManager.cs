@@ -70,14 +70,14 @@ public class ScoreManager : SingletonMonoBehaviour<ScoreManager>
 	// 加算する
 	public void AddScore(int plus = 1) {
 		// playsceneのとき
-		if (SingletonMonoBehaviour<PlaySceneManager>.Instance.ScoreUpFlg) {
+		if (PlaySceneManager.Instance.ScoreUpFlg) {
 			plus = (int)(plus * 1.5f);
 			var x = UnityEngine.Random.Range (-3f, 0f);
 			var y = UnityEngine.Random.Range (-1f, 1f);
-			SingletonMonoBehaviour<EffectAnimationManager>.Instance.RunEffectAnimation
+			EffectAnimationManager.Instance.RunEffectAnimation
 			(EffectAnimationManager.Effect.effect_jelly,
 				transform.position + new Vector3(x, y, 0), new Quaternion(),
-				SingletonMonoBehaviour<EffectAnimationManager>.Instance.transform, 0.2f);
+				EffectAnimationManager.Instance.transform, 0.2f);
 		}
 		Score += plus;
 	}

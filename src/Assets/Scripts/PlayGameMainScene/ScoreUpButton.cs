@@ -7,6 +7,6 @@ public class ScoreUpButton : ButtonBase
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE (true);
-		SingletonMonoBehaviour<StartOptionManager>.Instance.OnClickScoreUpButton ();
+		StartOptionManager.Instance.OnClickScoreUpButton ();
 	}
 }

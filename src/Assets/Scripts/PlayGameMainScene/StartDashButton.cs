@@ -7,6 +7,6 @@ public class StartDashButton : ButtonBase
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE (true);
-		SingletonMonoBehaviour<StartOptionManager>.Instance.OnClickStartDashButton ();
+		StartOptionManager.Instance.OnClickStartDashButton ();
 	}
 }

@@ -45,30 +45,30 @@ public class StartOptionManager : SingletonMonoBehaviour<StartOptionManager>
 
 	public void OnClickStartDashButton ()
 	{
-		PlaySceneManager psm = SingletonMonoBehaviour<PlaySceneManager>.Instance;
-		if (!psm.StartDashFlg && BagManagerBase<BagManager>.UseBagItem (DataManager.ItemName.Hachimaki)) {
+		PlaySceneManager psm = PlaySceneManager.Instance;
+		if (!psm.StartDashFlg && BagManager.UseBagItem (DataManager.ItemName.Hachimaki)) {
 			psm.StartDashFlg = true;
-			SingletonMonoBehaviour<PlaySceneBagItemManager>.Instance.SetStartDashOn ();
+			PlaySceneBagItemManager.Instance.SetStartDashOn ();
 			refreshCount ();
 		}
 	}
 
 	public void OnClickReviveButton ()
 	{
-		if (!reviveUsed && BagManagerBase<BagManager>.UseBagItem (DataManager.ItemName.Drink)) {
+		if (!reviveUsed && BagManager.UseBagItem (DataManager.ItemName.Drink)) {
 			reviveUsed = true;
-			SingletonMonoBehaviour<PlaySceneManager>.Instance.ReviveCount++;
-			SingletonMonoBehaviour<PlaySceneBagItemManager>.Instance.SetReviveOn ();
+			PlaySceneManager.Instance.ReviveCount++;
+			PlaySceneBagItemManager.Instance.SetReviveOn ();
 			refreshCount ();
 		}
 	}
 
 	public void OnClickScoreUpButton ()
 	{
-		PlaySceneManager psm = SingletonMonoBehaviour<PlaySceneManager>.Instance;
-		if (!psm.ScoreUpFlg && BagManagerBase<BagManager>.UseBagItem (DataManager.ItemName.Energy)) {
+		PlaySceneManager psm = PlaySceneManager.Instance;
+		if (!psm.ScoreUpFlg && BagManager.UseBagItem (DataManager.ItemName.Energy)) {
 			psm.ScoreUpFlg = true;
-			SingletonMonoBehaviour<PlaySceneBagItemManager>.Instance.SetScoreUpOn ();
+			PlaySceneBagItemManager.Instance.SetScoreUpOn ();
 			refreshCount ();
 		}
 	}

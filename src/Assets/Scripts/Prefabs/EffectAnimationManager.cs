@@ -151,7 +151,7 @@ public class EffectAnimationManager : SingletonMonoBehaviour<EffectAnimationMana
 		GameObject prefab = GetEffectPrefab(type);
 		Quaternion qua = prefab.transform.localRotation;
 		GameObject mo = Instantiate(prefab);
-		mo.transform.parent = SingletonMonoBehaviour<PlaySceneManager>.Instance.PoolingPosition;
+		mo.transform.parent = PlaySceneManager.Instance.PoolingPosition;
 		mo.transform.localPosition = new Vector3(0, 0, 0);
 		mo.transform.localRotation = qua;
 		Pools[type].Add(mo);
@@ -200,7 +200,7 @@ public class EffectAnimationManager : SingletonMonoBehaviour<EffectAnimationMana
 	/// <param name="mo">プールに戻すゲームオブジェクト.</param>
 	void backToPool(Effect type, GameObject mo)
 	{
-		mo.transform.parent = SingletonMonoBehaviour<PlaySceneManager>.Instance.PoolingPosition;
+		mo.transform.parent = PlaySceneManager.Instance.PoolingPosition;
 		mo.transform.localPosition = new Vector3(0, 0, 0);
 		Pools[type].Add(mo.gameObject);
 		Curretns[type].Remove(mo.gameObject);

@@ -39,7 +39,7 @@ public class GameOver : SingletonMonoBehaviour<GameOver>
 
     public void OnAnimationEnd()
     {
-        SingletonMonoBehaviour<PlaySceneManager>.Instance.OnGameOverAnimationEnd();
+        PlaySceneManager.Instance.OnGameOverAnimationEnd();
         for (int i = 0; i < this.transform.childCount; i++)
         {
             this.transform.GetChild(i).gameObject.SetActive(false);

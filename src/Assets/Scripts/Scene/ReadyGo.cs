@@ -42,12 +42,12 @@ public class ReadyGo : SingletonMonoBehaviour<ReadyGo>
         {
             transform.GetChild(i).gameObject.SetActive(false);
         }
-        SingletonMonoBehaviour<PlaySceneManager>.Instance.OnPopUpEnd();
+        PlaySceneManager.Instance.OnPopUpEnd();
     }
 
     public void OnSoundFrame()
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.runSe(SoundManager.SE_ID.se_run_go);
-        SingletonMonoBehaviour<SoundManager>.Instance.runRandomVoice(SoundManager.VoiceType.Start);
+        SoundManager.Instance.runSe(SoundManager.SE_ID.se_run_go);
+        SoundManager.Instance.runRandomVoice(SoundManager.VoiceType.Start);
     }
 }

@@ -24,7 +24,7 @@ public class SpdUpEffectManager : SingletonMonoBehaviour<SpdUpEffectManager>
         }
 
         this.spdUpStateController.Execute(SpdUpStateController.AnimationName.spdup);
-        SingletonMonoBehaviour<SpdEffectManager>.Instance.Activate();
+        SpdEffectManager.Instance.Activate();
     }
 
     public void OnAnimationEnd()
@@ -33,6 +33,6 @@ public class SpdUpEffectManager : SingletonMonoBehaviour<SpdUpEffectManager>
         {
             this.transform.GetChild(i).gameObject.SetActive(false);
         }
-        SingletonMonoBehaviour<SpdEffectManager>.Instance.DisActivate();
+        SpdEffectManager.Instance.DisActivate();
     }
 }

@@ -5,6 +5,6 @@ public class TapInput : ButtonBase
 	public override void OnClick()
 	{
 		base.OnClick();
-			SingletonMonoBehaviour<PlaySceneManager>.Instance.OnTap();
+			PlaySceneManager.Instance.OnTap();
 	}
 }

@@ -8,7 +8,7 @@ public class ButtonBase : MonoBehaviour ,IPointerDownHandler
 {
 	public void OnPointerDown(PointerEventData eventData)
 	{
-		SingletonMonoBehaviour<TapParticleManager>.Instance.pushButton ();
+		TapParticleManager.Instance.pushButton ();
 	}
 
 	public virtual void OnClick()

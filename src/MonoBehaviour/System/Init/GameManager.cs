@@ -43,7 +43,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 	public void Awake ()
 	{
 		//他にGameManagerが存在した場合、自身を削除する
-		if (this != SingletonMonoBehaviour<GameManager>.Instance) {
+		if (this != GameManager.Instance) {
 			Destroy (this.gameObject);
 			return;
 		}

@@ -32,24 +32,24 @@ public class Item : MonoBehaviour, MapObjectInterface {
 
 		switch (Type) {
 			case ItemManager.ItemType.candy:
-				SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_candy);
-				SingletonMonoBehaviour<ScoreManager>.Instance.AddScore ((int)Effect);
-				SingletonMonoBehaviour<EffectAnimationManager>.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_candy, transform.position + new Vector3(-0.5f,0f,0f), new Quaternion (), SingletonMonoBehaviour<RoadManager>.Instance.MapObjContainer, 0.2f);
+				SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_candy);
+				ScoreManager.Instance.AddScore ((int)Effect);
+				EffectAnimationManager.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_candy, transform.position + new Vector3(-0.5f,0f,0f), new Quaternion (), RoadManager.Instance.MapObjContainer, 0.2f);
 				break;
 			case ItemManager.ItemType.drink:
 			case ItemManager.ItemType.drink_big:
-				SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_heal);
-				SingletonMonoBehaviour<StaminaManager>.Instance.AddStamina ((float)Effect);
-				SingletonMonoBehaviour<EffectAnimationManager>.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_sportsdrink, transform.position + new Vector3(-0.5f,0f,0f), new Quaternion (), SingletonMonoBehaviour<RoadManager>.Instance.MapObjContainer, 0.2f);
-				SingletonMonoBehaviour<EffectAnimationManager>.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_recovery, SingletonMonoBehaviour<Player>.Instance.transform.position + new Vector3(0f,2f,0f), new Quaternion (), SingletonMonoBehaviour<Player>.Instance.transform, 0.2f);
+				SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_heal);
+				StaminaManager.Instance.AddStamina ((float)Effect);
+				EffectAnimationManager.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_sportsdrink, transform.position + new Vector3(-0.5f,0f,0f), new Quaternion (), RoadManager.Instance.MapObjContainer, 0.2f);
+				EffectAnimationManager.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_recovery, Player.Instance.transform.position + new Vector3(0f,2f,0f), new Quaternion (), Player.Instance.transform, 0.2f);
 				break;
 			case ItemManager.ItemType.shoes:
-				if (SingletonMonoBehaviour<PlaySceneManager>.Instance.GameState == GameState.PLAYGAME_GAMEOVER) {
+				if (PlaySceneManager.Instance.GameState == GameState.PLAYGAME_GAMEOVER) {
 					return;
 				}
-				SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_invincible);
-				SingletonMonoBehaviour<Player>.Instance.SuperDash ((float)InvincibleTime, (float)InvincibleDistance);
-				SingletonMonoBehaviour<EffectAnimationManager>.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_shoes, transform.position + new Vector3(-0.5f,0f,0f), new Quaternion (), SingletonMonoBehaviour<RoadManager>.Instance.MapObjContainer, 0.2f);
+				SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_invincible);
+				Player.Instance.SuperDash ((float)InvincibleTime, (float)InvincibleDistance);
+				EffectAnimationManager.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_shoes, transform.position + new Vector3(-0.5f,0f,0f), new Quaternion (), RoadManager.Instance.MapObjContainer, 0.2f);
 				break;
 		}
 	}

@@ -121,7 +121,7 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager> {
 		var tmpQuaternion = tmp.transform.localRotation;
 
 		GameObject item = Instantiate (tmp) as GameObject;
-		item.transform.parent = SingletonMonoBehaviour<PlaySceneManager>.Instance.PoolingPosition;
+		item.transform.parent = PlaySceneManager.Instance.PoolingPosition;
 		item.transform.localPosition = new Vector3 (0,0,0);
 		item.transform.localRotation = tmpQuaternion;
 		Pools [type].Add (item);
@@ -154,7 +154,7 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager> {
 
 	void backToPool(ItemType type, MoveObject mo)
 	{
-		mo.transform.parent = SingletonMonoBehaviour<PlaySceneManager>.Instance.PoolingPosition;
+		mo.transform.parent = PlaySceneManager.Instance.PoolingPosition;
 		mo.transform.localPosition = new Vector3 (0,0,0);
 		Pools [type].Add (mo.gameObject);
 		Curretns [type].Remove (mo.gameObject);

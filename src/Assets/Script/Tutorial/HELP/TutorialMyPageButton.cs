@@ -5,6 +5,6 @@ public class TutorialMyPageButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE (false);
-		SingletonMonoBehaviour<TutorialManager>.Instance.SetPanelVisable (false);
+		TutorialManager.Instance.SetPanelVisable (false);
 	}
 }

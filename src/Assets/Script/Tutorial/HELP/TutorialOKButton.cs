@@ -5,7 +5,7 @@ public class TutorialOKButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		SingletonMonoBehaviour<HelpManager>.Instance.SetPanelVisable (false);
-		SingletonMonoBehaviour<MyPageManager>.Instance.RunAct ();
+		HelpManager.Instance.SetPanelVisable (false);
+		MyPageManager.Instance.RunAct ();
 	}
 }

@@ -6,6 +6,6 @@ public class OptionCopyrightButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		SingletonMonoBehaviour<GameManager>.Instance.OpenURLWithDelay(URLManager.GetCopyRightURL(), 0.5f);
+		GameManager.Instance.OpenURLWithDelay(URLManager.GetCopyRightURL(), 0.5f);
 	}
 }

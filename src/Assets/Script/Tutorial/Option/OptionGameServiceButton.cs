@@ -12,8 +12,8 @@ public class OptionGameServiceButton : ButtonBase {
 		.Instance.
 			Login (delegate(bool flg) {
 				if (flg) {
-					SingletonMonoBehaviour<OptionPageManager>.Instance.SetLayout ();
-					SingletonMonoBehaviour<MissionManager>.Instance.SendAllMissions ();
+					OptionPageManager.Instance.SetLayout ();
+					MissionManager.Instance.SendAllMissions ();
 				}
 				
 			});

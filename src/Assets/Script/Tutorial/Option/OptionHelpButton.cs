@@ -5,6 +5,6 @@ public class OptionHelpButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		SingletonMonoBehaviour<HelpManager>.Instance.SetPanelVisable (true);
+		HelpManager.Instance.SetPanelVisable (true);
 	}
 }

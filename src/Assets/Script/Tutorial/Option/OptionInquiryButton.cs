@@ -5,6 +5,6 @@ public class OptionInquiryButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		SingletonMonoBehaviour<InquiryManager>.Instance.ShowInquiryView (true);
+		InquiryManager.Instance.ShowInquiryView (true);
 	}
 }

@@ -6,7 +6,7 @@ public class OptionLogoButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		SingletonMonoBehaviour<GameManager>.Instance.OpenURLWithDelay (URLManager.URL_DORTEDOR, 0.5f);
-		SingletonMonoBehaviour<MissionManager>.Instance.ClearMission (MissionManager.MissionID.jp_co_dortedor_otome_dortedor);
+		GameManager.Instance.OpenURLWithDelay (URLManager.URL_DORTEDOR, 0.5f);
+		MissionManager.Instance.ClearMission (MissionManager.MissionID.jp_co_dortedor_otome_dortedor);
 	}
 }

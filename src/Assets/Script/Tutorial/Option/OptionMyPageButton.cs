@@ -5,6 +5,6 @@ public class OptionMyPageButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		SingletonMonoBehaviour<OptionPageManager>.Instance.SetPanelVisable (false);
+		OptionPageManager.Instance.SetPanelVisable (false);
 	}
 }

@@ -5,6 +5,6 @@ public class OptionPolicyButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE ();
-		SingletonMonoBehaviour<GameManager>.Instance.OpenURLWithDelay(URLManager.GetKiyakuURL(), 0.5f);
+		GameManager.Instance.OpenURLWithDelay(URLManager.GetKiyakuURL(), 0.5f);
 	}
 }

@@ -5,6 +5,6 @@ public class OptionSoundButton : ButtonBase {
 	{
 		base.OnClick ();
 		SoundManager.RunButtonSE (); 
-		SingletonMonoBehaviour<SoundSettingManager>.Instance.SetPanelVisable (true);
+		SoundSettingManager.Instance.SetPanelVisable (true);
 	}
 }

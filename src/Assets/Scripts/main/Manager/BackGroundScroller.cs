@@ -25,9 +25,9 @@ public class BackGroundScroller : MonoBehaviour
 		}
         
 		for (var i = 0; i < BGs.Length; i++) {
-			BGs [i].localPosition += Vector3.left * Speed * SingletonMonoBehaviour<Player>.Instance.Speed * Time.smoothDeltaTime;
+			BGs [i].localPosition += Vector3.left * Speed * Player.Instance.Speed * Time.smoothDeltaTime;
 			var topposx = BGs [i].position.x + Size / 2;
-			if (topposx < SingletonMonoBehaviour<PlaySceneCameraControll>.Instance.screenRect.x) {
+			if (topposx < PlaySceneCameraControll.Instance.screenRect.x) {
 				OnInvisible (i);
 			}
 		}

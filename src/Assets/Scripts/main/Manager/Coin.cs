@@ -21,10 +21,10 @@ public class Coin : MonoBehaviour,MapObjectInterface {
 	{
 		if (col.gameObject.tag == "Player") {
 
-			SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_coin);
+			SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_coin);
 
-			SingletonMonoBehaviour<CoinCountManager>.Instance.AddCoin (1);
-			SingletonMonoBehaviour<EffectAnimationManager>.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_coin, transform.position + new Vector3 (-0.5f, 0f, 0f), default(Quaternion), SingletonMonoBehaviour<RoadManager>.Instance.MapObjContainer, 0.2f);
+			CoinCountManager.Instance.AddCoin (1);
+			EffectAnimationManager.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_coin, transform.position + new Vector3 (-0.5f, 0f, 0f), default(Quaternion), RoadManager.Instance.MapObjContainer, 0.2f);
 
 			moveObject.Invisible ();
 		}

@@ -95,7 +95,7 @@ public class CoinManager : SingletonMonoBehaviour<CoinManager>
         
         
 		var item = (GameObject)Instantiate (prefab);
-		item.transform.parent = SingletonMonoBehaviour<PlaySceneManager>.Instance.PoolingPosition;
+		item.transform.parent = PlaySceneManager.Instance.PoolingPosition;
 		item.transform.localPosition = new Vector3 (0, 0, 0);
 		item.transform.localRotation = localrot;
 		Pools [type].Add (item);
@@ -130,7 +130,7 @@ public class CoinManager : SingletonMonoBehaviour<CoinManager>
 
 	private void backToPool (CoinType type, MoveObject mo)
 	{
-		mo.transform.parent = SingletonMonoBehaviour<PlaySceneManager>.Instance.PoolingPosition;
+		mo.transform.parent = PlaySceneManager.Instance.PoolingPosition;
 		mo.transform.localPosition = new Vector3 (0, 0, 0);
         
 		Pools [type].Add (mo.gameObject);

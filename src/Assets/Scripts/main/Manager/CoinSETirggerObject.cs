@@ -6,7 +6,7 @@ public class DieSETirggerObject : MonoBehaviour
 	void OnTriggerEnter2D (Collider2D col)
 	{
 		if (col.gameObject.CompareTag ("Player")) {
-			SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_hitstop);
+			SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_hitstop);
 		}
 	}
 }

@@ -29,13 +29,13 @@ public class DisBoard : MonoBehaviour, MapObjectInterface
 	{
         
 		if (col.gameObject.CompareTag ("Player")) {
-			SingletonMonoBehaviour<StaminaManager>.Instance.DecStamina (Damage);
+			StaminaManager.Instance.DecStamina (Damage);
 
 			moveObject.col2d.enabled = false;
 			rb2d.isKinematic = false;
 			rb2d.velocity = Vector3.zero;
 			rb2d.gravityScale = 10;
-			rb2d.AddForce ((Vector3.up + Vector3.right).normalized * SingletonMonoBehaviour<Player>.Instance.ForceToObstacles);
+			rb2d.AddForce ((Vector3.up + Vector3.right).normalized * Player.Instance.ForceToObstacles);
 			rb2d.angularVelocity = -500f;
 
 		}

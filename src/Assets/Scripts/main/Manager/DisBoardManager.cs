@@ -172,7 +172,7 @@ public class DisBoardManager : SingletonMonoBehaviour<DisBoardManager> {
         
       
 		var item = (GameObject)Instantiate (prefab);
-		item.transform.parent =SingletonMonoBehaviour<PlaySceneManager>.Instance.PoolingPosition;
+		item.transform.parent =PlaySceneManager.Instance.PoolingPosition;
 		item.transform.localPosition = new Vector3 (0, 0, 0);
 		item.transform.localRotation = localrot;
 		Pools [type].Add (item);
@@ -206,7 +206,7 @@ public class DisBoardManager : SingletonMonoBehaviour<DisBoardManager> {
 
 	private void backToPool(DisBoardType type ,MoveObject mo)
 	{
-		mo.transform.parent = SingletonMonoBehaviour<PlaySceneManager>.Instance.PoolingPosition;
+		mo.transform.parent = PlaySceneManager.Instance.PoolingPosition;
 		mo.transform.localPosition = new Vector3 (0, 0, 0);
         
 		Pools [type].Add (mo.gameObject);

@@ -29,25 +29,25 @@ public class Enemy : MonoBehaviour, MapObjectInterface
         
 		if (col.gameObject.CompareTag ("Player")) {
             
-			if (SingletonMonoBehaviour<Player>.Instance.InSuperDash || SingletonMonoBehaviour<Player>.Instance.InStartDash) {
-				SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_homerun);
-			} else if (SingletonMonoBehaviour<Player>.Instance.InJump ()) {
-				if (SingletonMonoBehaviour<Player>.Instance.CurrentState == Player.State.JumpDown && !SingletonMonoBehaviour<Player>.Instance.InSuperDash) {
-					SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_hit);
-					SingletonMonoBehaviour<Player>.Instance.StumpJump ();
+			if (Player.Instance.InSuperDash || Player.Instance.InStartDash) {
+				SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_homerun);
+			} else if (Player.Instance.InJump ()) {
+				if (Player.Instance.CurrentState == Player.State.JumpDown && !Player.Instance.InSuperDash) {
+					SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_hit);
+					Player.Instance.StumpJump ();
 				}
 			} else {
                 
                 
-				SingletonMonoBehaviour<StaminaManager>.Instance.DecStamina (Damage);
-				SingletonMonoBehaviour<DamageEffectManager>.Instance.ExecuteAnimation ();
-				SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_damage);
-				SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.SE_ID.se_run_hit);
-				SingletonMonoBehaviour<SoundManager>.Instance.runSe (SoundManager.VOICE_ID.VOICE_damage_01);
+				StaminaManager.Instance.DecStamina (Damage);
+				DamageEffectManager.Instance.ExecuteAnimation ();
+				SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_damage);
+				SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_hit);
+				SoundManager.Instance.runSe (SoundManager.VOICE_ID.VOICE_damage_01);
 
-				SingletonMonoBehaviour<EffectAnimationManager>.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_damage, transform.position + new Vector3 (0f, 0.5f, 0f), default(Quaternion), SingletonMonoBehaviour<Player>.Instance.transform, 0.2f);
+				EffectAnimationManager.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_damage, transform.position + new Vector3 (0f, 0.5f, 0f), default(Quaternion), Player.Instance.transform, 0.2f);
 
-				SingletonMonoBehaviour<Player>.Instance.HitEnemyCount ++;
+				Player.Instance.HitEnemyCount ++;
 			}
 
 			transform.GetChild (0).gameObject.SetActive (false);
@@ -57,7 +57,7 @@ public class Enemy : MonoBehaviour, MapObjectInterface
 			rb2d.isKinematic = false;
 			rb2d.velocity = Vector3.zero;
 			rb2d.gravityScale = 10;
-			rb2d.AddForce ((Vector3.up + Vector3.right).normalized * SingletonMonoBehaviour<Player>.Instance.ForceToObstacles);
+			rb2d.AddForce ((Vector3.up + Vector3.right).normalized * Player.Instance.ForceToObstacles);
 			rb2d.angularVelocity = -500f;
 
 		}

@@ -129,7 +129,7 @@ public class EnemyManager : SingletonMonoBehaviour<EnemyManager>
         
         
 		var item = (GameObject)Instantiate (prefab);
-		item.transform.parent = SingletonMonoBehaviour<PlaySceneManager>.Instance.PoolingPosition;
+		item.transform.parent = PlaySceneManager.Instance.PoolingPosition;
 		item.transform.localPosition = new Vector3 (0, 0, 0);
 		item.transform.localRotation = localrot;
 		Pools [type].Add (item);
@@ -164,7 +164,7 @@ public class EnemyManager : SingletonMonoBehaviour<EnemyManager>
 
 	private void backToPool (EnemyType type, MoveObject mo)
 	{
-		mo.transform.parent = SingletonMonoBehaviour<PlaySceneManager>.Instance.PoolingPosition;
+		mo.transform.parent = PlaySceneManager.Instance.PoolingPosition;
 		mo.transform.localPosition = new Vector3 (0, 0, 0);
         
 		Pools [type].Add (mo.gameObject);

@@ -22,7 +22,7 @@ public class MoveObject : MonoBehaviour
 	{
 		float y = posOfy;
 		if (ground) {
-			float h = SingletonMonoBehaviour<RoadManager>.Instance.GetY (transform.parent.TransformPoint (new Vector3 (posOfx, 0f, 0f)).x);
+			float h = RoadManager.Instance.GetY (transform.parent.TransformPoint (new Vector3 (posOfx, 0f, 0f)).x);
 			if (h != RoadManager.DEFAULT_Y) {
 				y += h;
 			}
@@ -42,9 +42,9 @@ public class MoveObject : MonoBehaviour
 			return;
 		}
 		if (Active) {
-			this.transform.localPosition += Vector3.left * SingletonMonoBehaviour<RoadManager>.Instance.Speed * SingletonMonoBehaviour<Player>.Instance.Speed * Time.smoothDeltaTime;
+			this.transform.localPosition += Vector3.left * RoadManager.Instance.Speed * Player.Instance.Speed * Time.smoothDeltaTime;
 		}
-		Rect screen = SingletonMonoBehaviour<PlaySceneCameraControll>.Instance.screenRect;
+		Rect screen = PlaySceneCameraControll.Instance.screenRect;
 		if (transform.position.x + Width < screen.x || transform.position.y < screen.y - 2f) {
 			Invisible ();
 		}
