@@ -43,20 +43,20 @@ public class BagItem : MonoBehaviour {
 	{
 		SoundManager.RunButtonSE ();
 		if (!usableInBag) {
-			MyPageManager.Instance.ShowMessage ((string)Constant.TEXT_USE_ITEM_ALERT);
+			MyPageManager.Instance.ShowMessage (Constant.TEXT_USE_ITEM_ALERT);
 			return;
 		}
 		if (MyPageManager.Instance.IsHeartFull ()) {
-			MyPageManager.Instance.ShowMessage ((string)Constant.TEXT_USE_ITEM_ERROR);
+			MyPageManager.Instance.ShowMessage (Constant.TEXT_USE_ITEM_ERROR);
 			return;
 		}
 
 		if (ItemName == DataManager.ItemName.Cookie) {
 			MyPageManager.Instance.RecoverOneHeartByItem ();
-			MyPageManager.Instance.ShowMessage ((string)Constant.TEXT_USE_ITEM_COMPLETE);
+			MyPageManager.Instance.ShowMessage (Constant.TEXT_USE_ITEM_COMPLETE);
 		} else {
 			MyPageManager.Instance.RecoverAllHeartByItem ();
-			MyPageManager.Instance.ShowMessage ((string)Constant.TEXT_USE_ITEM_COMPLETE2);
+			MyPageManager.Instance.ShowMessage (Constant.TEXT_USE_ITEM_COMPLETE2);
 		}
 		BagManager.Instance.RefreshPage ();
 	}

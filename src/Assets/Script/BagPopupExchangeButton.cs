@@ -22,7 +22,7 @@ public class BagPopupExchangeButton : ButtonBase
 		} 
         else 
         {
-            MyPageManager.Instance.ShowMessage((string)Constant.TEXT_EXCHANGE_ITEM_ERROR);
+            MyPageManager.Instance.ShowMessage(Constant.TEXT_EXCHANGE_ITEM_ERROR);
         }
     }
 }

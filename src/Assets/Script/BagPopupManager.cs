@@ -31,7 +31,7 @@ public class BagPopupManager : SingletonMonoBehaviour<BagPopupManager>
         Mask.SetActive(false);
         Panel.SetActive(false);
 		inquiryStateController = GetComponent<Animator>().GetBehaviour<InquiryStateContoller>();
-        Text_complete.text = (string)Constant.TEXT_ITEM_EXCHAMGE_COMPLETE;
+        Text_complete.text = Constant.TEXT_ITEM_EXCHAMGE_COMPLETE;
     }
 
     public void ShowExchangeInquiryView(BagItem bi, bool open = true)
@@ -91,7 +91,7 @@ public class BagPopupManager : SingletonMonoBehaviour<BagPopupManager>
 	    Text_complete.gameObject.SetActive(true);
 		inquiryStateController.Execute(InquiryStateContoller.AnimationName.open);
 
-	    Text.text = (string)Constant.TEXT_ITEM_EXCHAMGE_COMPLETE;
+	    Text.text = Constant.TEXT_ITEM_EXCHAMGE_COMPLETE;
 
         if(BagManager.Instance.Panel.activeInHierarchy)
         {

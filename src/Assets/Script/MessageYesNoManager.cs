@@ -105,7 +105,7 @@ public class MessageYesNoManager : SingletonMonoBehaviour<MessageYesNoManager>
         DataManager.SetTWTimeNow();
 
         SoundManager.Instance.runSe(SoundManager.SE_ID.se_result_window_open);
-        MessageCanvasManager.Instance.ShowMessage((string)Constant.TEXT_NO_HEART_TWITTER_COMPLETE);
+        MessageCanvasManager.Instance.ShowMessage(Constant.TEXT_NO_HEART_TWITTER_COMPLETE);
         yield return null;
     }
 }

@@ -104,7 +104,7 @@ public class Player : SingletonMonoBehaviour<Player>
 				}
 			} else {
 				//走った距離でスピードが上がる
-				int level = Mathf.Min ((int)DashType.Dash5, (int)((double)RunDist / DashUpDistance));
+				int level = Mathf.Min ((int)DashType.Dash5, (int)(RunDist / DashUpDistance));
 				if (level > (int)dash) {
 					Dash ((DashType)level);
 				}

@@ -363,13 +363,12 @@ public class DebugPoopupManager : SingletonMonoBehaviour<DebugPoopupManager>{
 
     private void setReviveCount(int val)
     {
-        PlaySceneManager.Instance.ReviveCount = (int)val;
+        PlaySceneManager.Instance.ReviveCount = val;
     }
 
     private void addReviveCount(int val)
     {
-        var m_PlaySceneManager = PlaySceneManager.Instance;
-        m_PlaySceneManager.ReviveCount += (int)val;
+        PlaySceneManager.Instance.ReviveCount += val;
     }
 
     // PLAYCOUNT

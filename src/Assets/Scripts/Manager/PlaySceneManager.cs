@@ -38,11 +38,11 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 		{
 			if (isFever)
 			{
-				MapManager.Instance.addRandMapData((double)Player.Instance.RunDist,1);
+				MapManager.Instance.addRandMapData(Player.Instance.RunDist,1);
 				isFever = false;
 			}else {
 				//初期最後の道はランダムに作る
-				MapManager.Instance.addRandMapData((double)Player.Instance.RunDist,0);
+				MapManager.Instance.addRandMapData(Player.Instance.RunDist,0);
 			}
 		}
 		else
@@ -161,12 +161,12 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 				isStartLoop = false;
 			}
 		}
-		if(ChangeMapBgCount < (double)Player.Instance.RunDist){
+		if(ChangeMapBgCount < Player.Instance.RunDist){
 			SoundManager.Instance.runSe(SoundManager.SE_ID.se_run_bg_change);
 
 			ChangeMapBgCount += MapData.MAP_CHANGE_DIST;
 			//普通のマップ作る(ここでランダムで生成)
-				MapManager.Instance.addRandMapData((double)Player.Instance.RunDist,2);
+				MapManager.Instance.addRandMapData(Player.Instance.RunDist,2);
             SETUP_DATA nextData = MapManager.Instance.MapData.createSetupData(MapManager.Instance.MapData.GetStageIndex(1));
             RoadManager.Instance.setupNext(nextData, MapManager.Instance.MapData.GetStageIndex(1));
             MapManager.Instance.MapData.SetStageIndex(0,MapManager.Instance.MapData.GetStageIndex(1));
@@ -180,7 +180,7 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 	public void OnPlayerDrop(){
 		this.GameState = GameState.PLAYGAME_GAMEOVER;
 		//reviveが残っている場合
-		if((int)ReviveCount > 0 && !Retired){
+		if(ReviveCount > 0 && !Retired){
 			OnRevive(true);
 		}else {
 			StartCoroutine(gameOver());
@@ -201,7 +201,7 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 	public void OnPlayerDownAnimationEnd()
 	{
 		//reviveが残っている場合
-		if((int)ReviveCount > 0 && !Retired){
+		if(ReviveCount > 0 && !Retired){
 			OnRevive(false);
 		}else {
 			StartCoroutine(gameOver());
@@ -258,14 +258,14 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 		this.GameState = GameState.PLAYGAME_END;
 		Time.timeScale = 1f;
 		GameManager.ResultParameter resultParameter = new GameManager.ResultParameter(
-			(long)ScoreManager.Instance.Score,
-			(long)CoinCountManager.Instance.Count,
-			(long)(double)Player.Instance.RunDist,
-			(int)Player.Instance.JumpCount,
-			(int)Player.Instance.MaxSpeedCount,
-			(int)Player.Instance.MaxJumpCount,
-			(int)Player.Instance.HitEnemyCount,
-			(bool)Player.Instance.FallFlag
+			ScoreManager.Instance.Score,
+			CoinCountManager.Instance.Count,
+			(long)Player.Instance.RunDist,
+			Player.Instance.JumpCount,
+			Player.Instance.MaxSpeedCount,
+			Player.Instance.MaxJumpCount,
+			Player.Instance.HitEnemyCount,
+			Player.Instance.FallFlag
 		);
 		GameManager.SetResultParameter(resultParameter);
 		SceneTrasitionManager.Instance.LoadScene(SceneTrasitionManager.SceneName.ResultScene);

@@ -69,8 +69,8 @@ public class MapManager : SingletonMonoBehaviour<MapManager>
 		Player player = Player.Instance;
 		Transform container = RoadManager.Instance.DisboardContainer;
 		float playerX = container.InverseTransformPoint (player.transform.position).x;
-		while ((double)player.RunDist + (terminalX - playerX) * player.MeterPerUnit >= nextBoard) {
-			float x = playerX + (float)((nextBoard - (double)player.RunDist) / player.MeterPerUnit);
+		while (player.RunDist + (terminalX - playerX) * player.MeterPerUnit >= nextBoard) {
+			float x = playerX + (float)((nextBoard - player.RunDist) / player.MeterPerUnit);
 			string digits = nextBoard.ToString ();
 			for (int i = 0; i < digits.Length; i++) {
 				DisBoardManager.Instance.EmitDisBoard (digits [i] - '0', new Vector3 (x + i * BoardSpace, 0.01f, 0f), container);

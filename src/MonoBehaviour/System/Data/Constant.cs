@@ -31,39 +31,39 @@ public class Constant
 	#endregion
 
 	#region UserData
-	public static readonly ObscuredInt USER_HEART_MAX          			=	(ObscuredInt)5	                ;
-	public static readonly ObscuredInt USER_HEART_RECOVER_TIME    		=	(ObscuredInt)300	            ;
-	public static readonly ObscuredInt USER_USER_COIN_START       		=	(ObscuredInt)1000	            ;
+	public static readonly ObscuredInt USER_HEART_MAX          			=	5	                ;
+	public static readonly ObscuredInt USER_HEART_RECOVER_TIME    		=	300	            ;
+	public static readonly ObscuredInt USER_USER_COIN_START       		=	1000	            ;
 
 	#endregion
 
 	#region BagManagerテキスト表示
-	public static readonly ObscuredString TEXT_USE_ITEM_ERROR			=	(ObscuredString)"既に体力が\n全回復しています。"				; 
-	public static readonly ObscuredString TEXT_EXCHANGE_ITEM_ERROR		=	(ObscuredString)"コインが不足しています。"					;
-	public static readonly ObscuredString TEXT_USE_ITEM_COMPLETE		=	(ObscuredString)"体力を一つ回復しました。"					;
-	public static readonly ObscuredString TEXT_USE_ITEM_COMPLETE2		=	(ObscuredString)"体力を全回復しました。"						;
-	public static readonly ObscuredString TEXT_USE_ITEM_ALERT			=	(ObscuredString)"プレイ開始時に使えます。"					;
+	public static readonly ObscuredString TEXT_USE_ITEM_ERROR			=	"既に体力が\n全回復しています。"				; 
+	public static readonly ObscuredString TEXT_EXCHANGE_ITEM_ERROR		=	"コインが不足しています。"					;
+	public static readonly ObscuredString TEXT_USE_ITEM_COMPLETE		=	"体力を一つ回復しました。"					;
+	public static readonly ObscuredString TEXT_USE_ITEM_COMPLETE2		=	"体力を全回復しました。"						;
+	public static readonly ObscuredString TEXT_USE_ITEM_ALERT			=	"プレイ開始時に使えます。"					;
 	#endregion
 
 	#region リザルト画面
-	public static readonly ObscuredString TEXT_NO_HEART_INQUIRE_TWITTER	=	(ObscuredString)"体力が不足しています。\n\nこの画面からツイートすると、\n1日1回まで体力を回復できます。\nツイートしますか？"	;	
-	public static readonly ObscuredString TEXT_NO_HEART_TWITTER_COMPLETE=	(ObscuredString)"体力が回復しました！"										; 
-	public static readonly ObscuredString TEXT_NO_HEART_ALERT			=	(ObscuredString)"体力が不足しています。"										;
-	public static readonly ObscuredString TEXT_ITEM_EXCHAMGE_COMPLETE	=	(ObscuredString)"購入しました。"												;
+	public static readonly ObscuredString TEXT_NO_HEART_INQUIRE_TWITTER	=	"体力が不足しています。\n\nこの画面からツイートすると、\n1日1回まで体力を回復できます。\nツイートしますか？"	;	
+	public static readonly ObscuredString TEXT_NO_HEART_TWITTER_COMPLETE=	"体力が回復しました！"										; 
+	public static readonly ObscuredString TEXT_NO_HEART_ALERT			=	"体力が不足しています。"										;
+	public static readonly ObscuredString TEXT_ITEM_EXCHAMGE_COMPLETE	=	"購入しました。"												;
 	#endregion
 
 	#region SNS
-	public static readonly ObscuredString TWITTER_TEXT					=	(ObscuredString)"乙女と一緒に坂道を駆け抜けよう！\n青春爽快RUNゲーム！！"	;	
-	public static readonly ObscuredString TWITTER_SCORE_TEXT_FORMAT		=	(ObscuredString)"スコア{0}獲得！\n乙女と一緒に坂道を駆け抜けよう！\n青春爽快RUNゲーム！！";	
-	public static readonly ObscuredString TWITTER_URL					=	(ObscuredString)"https://studio.example/product/otome/";	
-	public static readonly ObscuredString TWITTER_TAG					=	(ObscuredString)"乙女ダッシュ,サンプルスタジオ";			
-	public static readonly ObscuredString TWITTER_IMAGE_FILENAME		=	(ObscuredString)"TwitterImage"					;		
+	public static readonly ObscuredString TWITTER_TEXT					=	"乙女と一緒に坂道を駆け抜けよう！\n青春爽快RUNゲーム！！"	;	
+	public static readonly ObscuredString TWITTER_SCORE_TEXT_FORMAT		=	"スコア{0}獲得！\n乙女と一緒に坂道を駆け抜けよう！\n青春爽快RUNゲーム！！";	
+	public static readonly ObscuredString TWITTER_URL					=	"https://studio.example/product/otome/";	
+	public static readonly ObscuredString TWITTER_TAG					=	"乙女ダッシュ,サンプルスタジオ";			
+	public static readonly ObscuredString TWITTER_IMAGE_FILENAME		=	"TwitterImage"					;		
 
-	public static readonly ObscuredString NOTIFICATION_MESSAGE			=	(ObscuredString)"体力が全回復しました！さあ、走りに行こう！";	
+	public static readonly ObscuredString NOTIFICATION_MESSAGE			=	"体力が全回復しました！さあ、走りに行こう！";	
 
 	#endregion
 
 	#region MissionMenu
-	public static readonly ObscuredString TEXT_ALL_MISSION_COMPLETED	=	(ObscuredString)"全て達成済!";		
+	public static readonly ObscuredString TEXT_ALL_MISSION_COMPLETED	=	"全て達成済!";		
 	#endregion
 }

@@ -39,7 +39,7 @@ public class Item : MonoBehaviour, MapObjectInterface {
 			case ItemManager.ItemType.drink:
 			case ItemManager.ItemType.drink_big:
 				SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_heal);
-				StaminaManager.Instance.AddStamina ((float)Effect);
+				StaminaManager.Instance.AddStamina (Effect);
 				EffectAnimationManager.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_sportsdrink, transform.position + new Vector3(-0.5f,0f,0f), new Quaternion (), RoadManager.Instance.MapObjContainer, 0.2f);
 				EffectAnimationManager.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_recovery, Player.Instance.transform.position + new Vector3(0f,2f,0f), new Quaternion (), Player.Instance.transform, 0.2f);
 				break;
@@ -48,7 +48,7 @@ public class Item : MonoBehaviour, MapObjectInterface {
 					return;
 				}
 				SoundManager.Instance.runSe (SoundManager.SE_ID.se_run_invincible);
-				Player.Instance.SuperDash ((float)InvincibleTime, (float)InvincibleDistance);
+				Player.Instance.SuperDash (InvincibleTime, InvincibleDistance);
 				EffectAnimationManager.Instance.RunEffectAnimation (EffectAnimationManager.Effect.effect_shoes, transform.position + new Vector3(-0.5f,0f,0f), new Quaternion (), RoadManager.Instance.MapObjContainer, 0.2f);
 				break;
 		}
