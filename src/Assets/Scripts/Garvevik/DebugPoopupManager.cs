@@ -189,7 +189,7 @@ public class DebugPoopupManager : SingletonMonoBehaviour<DebugPoopupManager>{
         {
             // LIFE
             case "LIFE.FULL":
-                setHeart(5);
+                setHeart(Constant.USER_HEART_MAX);
                 break;
             case "LIFE.CLEAR":
                 GameManager.Instance.ClearHeart();
@@ -205,7 +205,7 @@ public class DebugPoopupManager : SingletonMonoBehaviour<DebugPoopupManager>{
                 DataManager.SetUserCoin(0);
                 break;
             case "COIN.UNLIMITED":
-                DataManager.SetUserCoin(2147483647);
+                DataManager.SetUserCoin(int.MaxValue);
                 break;
             //--
             case "REVIVE.SET":
