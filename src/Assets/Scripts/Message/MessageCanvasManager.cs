@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 public class MessageCanvasManager : SingletonMonoBehaviour<MessageCanvasManager>
 {
@@ -17,7 +16,6 @@ public class MessageCanvasManager : SingletonMonoBehaviour<MessageCanvasManager>
 	}
 
 	private bool inOpen;
-	private static Dictionary<string, int> ln;
 
 	private void Awake()
 	{
