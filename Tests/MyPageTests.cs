@@ -239,6 +239,13 @@ namespace Tests
 			Assert.Contains("bgm: bgm_title", Screen());
 			Do("click RadioButton");
 			Assert.Contains("bgm: bgm_menu", Screen());
+
+			// 同じ声は同時にMaxSameSE(5)まで
+			for (int i = 0; i < 7; i++) {
+				SoundManager.Instance.runSe(SoundManager.VOICE_ID.VOICE_Ljump_01);
+				Do("wait 0.15");
+			}
+			Assert.Equal(5, Engine.Lines.Count(l => l.Contains("♪ VOICE_Ljump_01")));
 		}
 
 		[Fact]

@@ -50,6 +50,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ScoreRollsEveryDigitAndKeepsTheSettledTail()
+		{
+			const long score = 12345678901;
+			Boot("ResultScene", ready: () => GameManager.SetResultParameter(new GameManager.ResultParameter(score, 0, 0, 0, 0, 0, 0, false)));
+			var shown = new System.Collections.Generic.List<string>();
+			for (int i = 0; i < 600; i++) {
+				shown.Add(ResultSceneManager.Instance.Text_Score.text);
+				Engine.Step();
+			}
+			Assert.Equal(score.ToString(), shown.Last());
+			Assert.All(shown.Where(t => t.Length > 1 && t != score.ToString()), t => Assert.EndsWith(t.Substring(1), score.ToString()));
+			Assert.Contains(shown, t => t.StartsWith("9"));
+		}
+
+		[Fact]
 		public void BackKeyLeavesTheResultsAndAWorseRunKeepsTheBest()
 		{
 			Boot("TitleScene", ready: () => DataManager.SetRunBestScore(500));

@@ -118,6 +118,18 @@ namespace Tests
 			Assert.True(Runner.InSuperDash);
 			Assert.Contains("sprite FireFront", Screen());
 			Assert.Matches("image DistanceNumbers: [1-9]", Screen());
+
+			// 桁が増えても距離とスコアのカンマは1つ
+			Runner.RunDist = 1000.0;
+			Do("wait 0.1");
+			Runner.RunDist = 10000.0;
+			Do("wait 0.1");
+			Assert.Single(DistanceManager.Instance.Curretns[DistanceManager.NumType.Comma]);
+			ScoreManager.Instance.Score = 1000;
+			Do("wait 0.1");
+			ScoreManager.Instance.Score = 10000;
+			Do("wait 0.1");
+			Assert.Single(ScoreManager.Instance.Curretns[ScoreManager.NumType.Comma]);
 		}
 
 		[Fact]

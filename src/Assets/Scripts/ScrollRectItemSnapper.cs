@@ -85,7 +85,7 @@ public class ScrollRectItemSnapper : MonoBehaviour,IBeginDragHandler,IEndDragHan
 
         curScrollRect.content.GetComponent<CanvasGroup>().interactable = false;
         currentNormalizedPosition = new Vector2(curScrollRect.horizontalNormalizedPosition,0);
-        targetNormalizedPosition = new Vector2(targetItemIndex * (1f / (curScrollRect.content.childCount-1)),0);
+        targetNormalizedPosition = new Vector2(targetItemIndex * (1f / Mathf.Max(1, curScrollRect.content.childCount-1)),0);
         isSnapping = true;
         animationTimer = 0;
     }

@@ -12,7 +12,7 @@ public class ShowMovingNumbersHelper : MonoBehaviour {
 		while(tmp.Length > 0){
 			for(int i = 0; i < 10;i++){
 				
-				int unitPlace = UnityEngine.Random.Range(0,9);
+				int unitPlace = UnityEngine.Random.Range(0,10);
 				
 				string resultStr = unitPlace.ToString()+endStr;
 				
@@ -40,6 +40,6 @@ public class ShowMovingNumbersHelper : MonoBehaviour {
 
 	public static string GetEndString(long num,int digit){
 
-		return ((int)(num)%(int)(Mathf.Pow(10,digit))).ToString();
+		return (num%(long)(System.Math.Pow(10,digit))).ToString().PadLeft(digit,'0');
 	}
 }

@@ -66,8 +66,7 @@ public class SlopeRoad : MonoBehaviour {
 			float x = this.transform.position.x + Width;
 			if (x < PlaySceneCameraControll.Instance.screenRect.x) {
 				OnInvisible ();
-			}
-			if (x < PlaySceneCameraControll.Instance.screenRect.x - 1f || this.transform.localPosition.y < -10f) {
+			} else if (x < PlaySceneCameraControll.Instance.screenRect.x - 1f || this.transform.localPosition.y < -10f) {
 				OnInvisible ();
 			}else if (this.transform.position.x < Player.Instance.transform.position.x + 2f) {
 				col2d.enabled = true;

@@ -119,6 +119,7 @@ public class DebugPoopupManager : SingletonMonoBehaviour<DebugPoopupManager>{
         {
             GameObject.DestroyObject(record);
         }
+        RecordList.Clear();
 
         AddRecord(Constant.KEY_PLAY_CNT, DataManager.GetPlayCnt().ToString());
         AddRecord(Constant.KEY_RUN_TOTAL_SCORE, DataManager.GetRunTotalScore().ToString());

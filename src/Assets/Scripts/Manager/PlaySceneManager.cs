@@ -237,7 +237,6 @@ public class PlaySceneManager : SingletonMonoBehaviour<PlaySceneManager>
 		Revive.Instance.ExecuteAnimation();
 		StaminaManager.Instance.OnRevive();
 		this.GameState = GameState.PLAYGAME_MAIN;
-		Revive.Instance.ExecuteAnimation();
 		Player.Instance.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
 
 		if(posFlg){

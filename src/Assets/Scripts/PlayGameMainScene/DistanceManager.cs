@@ -126,7 +126,7 @@ public class DistanceManager : SingletonMonoBehaviour<DistanceManager>
 
 				float ShowX2 = startX + addX3;
 				float ShowY2 = addY + startY;
-				if (currentNumArray.Count != scoreNumArray.Count) {
+				if (currentNumArray.Count - 1 <= i) {
 					EmitNum ((int)NumType.Comma, new Vector3 (ShowX2, ShowY2, 0),-1);
 				}
 			}

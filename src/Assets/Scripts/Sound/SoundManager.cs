@@ -485,7 +485,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
             }
         }
 
-        if (count > MaxSameSE)
+        if (count >= MaxSameSE)
         {
             return;
         }
