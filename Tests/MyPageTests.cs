@@ -210,6 +210,9 @@ namespace Tests
 			Do("click OptionGameServiceButton");
 			Assert.True(Garvevik.SocialManager.Instance.isLogin);
 			Assert.DoesNotContain("OptionGameServiceButton", Screen());
+			bool signedIn = false;
+			Garvevik.SocialManager.Instance.Login(ok => signedIn = ok);
+			Assert.True(signedIn);
 		}
 
 		[Fact]

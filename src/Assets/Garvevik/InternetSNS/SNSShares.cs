@@ -84,7 +84,7 @@ namespace Garvevik
 
 			AndroidJavaObject chooser = intent.CallStatic<AndroidJavaObject>("createChooser", intent, string.Empty);
 
-			chooser.Call<AndroidJavaObject>("putExtra", "android.intent.extra.EXTRA_INITIAL_INTENTS", intent);
+			chooser.Call<AndroidJavaObject>("putExtra", "android.intent.extra.INITIAL_INTENTS", new AndroidJavaObject[] { intent });
 			
 			t_currentActivity.Call("startActivity", chooser);
 		}
@@ -249,7 +249,7 @@ namespace Garvevik
 				}
 				
 				AndroidJavaObject chooser = intent.CallStatic<AndroidJavaObject>("createChooser", intent, string.Empty);
-				chooser.Call<AndroidJavaObject>("putExtra", "android.intent.extra.EXTRA_INITIAL_INTENTS", intent);
+				chooser.Call<AndroidJavaObject>("putExtra", "android.intent.extra.INITIAL_INTENTS", new AndroidJavaObject[] { intent });
 				
 				t_currentActivity.Call("startActivity", chooser);
 			}

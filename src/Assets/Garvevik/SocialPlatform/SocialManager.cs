@@ -36,8 +36,11 @@ namespace Garvevik
 		/// <summary>ログインします</summary>
 		public void Login (System.Action<bool> action = null)
 		{
-			if (Social.localUser.authenticated)
+			if (Social.localUser.authenticated) {
+				if (action != null)
+					action (true);
 				return;
+			}
 
 			Social.localUser.Authenticate (action == null ? ProcessAuthentication : action);
 		}
