@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Garvevik;
 
 public class DataManager : SaveDataManager
@@ -32,7 +33,7 @@ public class DataManager : SaveDataManager
 	//体力の回復時刻を記録する
 	public static void SetHartTime (DateTime endTime)
 	{
-		SaveDataManager.SetString (Constant.KEY_USER_HART_TIME_SECONDS , endTime.ToString ());
+		SaveDataManager.SetString (Constant.KEY_USER_HART_TIME_SECONDS , endTime.ToString (CultureInfo.InvariantCulture));
 	}
 
 	//体力の回復時刻を取得し、DateTimeで返す
@@ -43,7 +44,7 @@ public class DataManager : SaveDataManager
 		string end = SaveDataManager.GetString (Constant.KEY_USER_HART_TIME_SECONDS , "0");
 		
 		if (end != "0") {
-			endTime = DateTime.Parse (end);
+			endTime = DateTime.Parse (end, CultureInfo.InvariantCulture);
 		}
 		return endTime;
 	}
@@ -281,7 +282,7 @@ public class DataManager : SaveDataManager
 	//TW実行時間を入力
 	public static void SetTWTimeNow ()
 	{
-		SaveDataManager.SetString (Constant.KEY_USER_TWITTER_DATE_TIME , System.DateTime.Now.ToString ());
+		SaveDataManager.SetString (Constant.KEY_USER_TWITTER_DATE_TIME , System.DateTime.Now.ToString (CultureInfo.InvariantCulture));
 	}
 	
 	//TW実行時間を取得
@@ -292,7 +293,7 @@ public class DataManager : SaveDataManager
 		string end = SaveDataManager.GetString (Constant.KEY_USER_TWITTER_DATE_TIME , "0");
 		
 		if (end != "0") {
-			endTime = System.DateTime.Parse (end);
+			endTime = System.DateTime.Parse (end, CultureInfo.InvariantCulture);
 		}
 
 		return endTime;
