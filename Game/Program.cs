@@ -39,7 +39,7 @@ namespace Game
 				break;
 			case "tap":
 				float x, y;
-				if (w.Length > 2 && float.TryParse(w[1], out x) && float.TryParse(w[2], out y)) Engine.Tap(x, y);
+				if (w.Length > 2 && float.TryParse(w[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x) && float.TryParse(w[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y)) Engine.Tap(x, y);
 				else Engine.Tap(Screen.width / 2f, Screen.height / 2f);
 				break;
 			case "key":
