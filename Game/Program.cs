@@ -30,7 +30,7 @@ namespace Game
 				return false;
 			case "wait":
 				float seconds;
-				if (w.Length > 1 && float.TryParse(w[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds)) Engine.Run(seconds);
+				if (w.Length > 1 && Number(w[1], out seconds)) Engine.Run(seconds);
 				else Engine.Write("Usage: wait S");
 				break;
 			case "click":
@@ -39,7 +39,7 @@ namespace Game
 				break;
 			case "tap":
 				float x, y;
-				if (w.Length > 2 && float.TryParse(w[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x) && float.TryParse(w[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y)) Engine.Tap(x, y);
+				if (w.Length > 2 && Number(w[1], out x) && Number(w[2], out y)) Engine.Tap(x, y);
 				else Engine.Tap(Screen.width / 2f, Screen.height / 2f);
 				break;
 			case "key":
@@ -60,6 +60,12 @@ namespace Game
 				break;
 			}
 			return !Engine.QuitRequested;
+		}
+
+		// 数値は端末の言語によらず小数点で読む
+		static bool Number(string s, out float f)
+		{
+			return float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f);
 		}
 	}
 }

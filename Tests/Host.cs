@@ -39,6 +39,18 @@ namespace Tests
 
 		public static bool Printed(string text) { return Engine.Lines.Any(l => l.Contains(text)); }
 
+		// 端末の言語をnameにしてactionを実行する
+		public static void InCulture(string name, Action action)
+		{
+			var culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo(name);
+			try {
+				action();
+			} finally {
+				System.Globalization.CultureInfo.CurrentCulture = culture;
+			}
+		}
+
 		public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 	}
 }

@@ -37,16 +37,9 @@ namespace Tests
 			Assert.Equal(5, GameManager.Instance.GetHeartNum());
 
 			// 保存のあとで端末の言語が変わっても回復時刻が読める
-			var culture = System.Globalization.CultureInfo.CurrentCulture;
 			var full = new DateTime(2030, 1, 25, 15, 30, 0);
-			try {
-				System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
-				DataManager.SetHartTime(full);
-				System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-				Assert.Equal(full, DataManager.GetHartTime());
-			} finally {
-				System.Globalization.CultureInfo.CurrentCulture = culture;
-			}
+			InCulture("en-US", () => DataManager.SetHartTime(full));
+			InCulture("de-DE", () => Assert.Equal(full, DataManager.GetHartTime()));
 		}
 
 		[Fact]

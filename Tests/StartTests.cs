@@ -27,13 +27,7 @@ namespace Tests
 			Assert.Equal("TitleScene", Engine.SceneName);
 
 			// 小数点がカンマの言語でも座標は小数点で読む
-			var culture = System.Globalization.CultureInfo.CurrentCulture;
-			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-			try {
-				Do("tap 100.5 200.25");
-			} finally {
-				System.Globalization.CultureInfo.CurrentCulture = culture;
-			}
+			InCulture("de-DE", () => Do("tap 100.5 200.25"));
 			Assert.Equal(new Vector3(100.5f, 200.25f, 0f), Input.mousePosition);
 		}
 
